@@ -1,0 +1,11 @@
+namespace QuabeTo.Schedular
+{
+    public partial class Ex_ServiceList
+    {
+        protected global::System.Web.UI.WebControls.TextBox txtrangestart;
+        protected global::System.Web.UI.WebControls.TextBox txtrangeend;
+        protected global::System.Web.UI.WebControls.Button btndaterange;
+        protected global::System.Web.UI.WebControls.Label lblMessage;
+        protected global::System.Web.UI.WebControls.GridView GVSearch;
+    }
+}

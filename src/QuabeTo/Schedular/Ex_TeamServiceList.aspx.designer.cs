@@ -1,0 +1,12 @@
+namespace QuabeTo.Schedular
+{
+    public partial class Ex_TeamServiceList
+    {
+        protected global::System.Web.UI.WebControls.TextBox txtrangestart;
+        protected global::System.Web.UI.WebControls.TextBox txtrangeend;
+        protected global::System.Web.UI.WebControls.Button btndaterange;
+        protected global::System.Web.UI.WebControls.Button btnExport;
+        protected global::System.Web.UI.WebControls.Label lblMessage;
+        protected global::System.Web.UI.WebControls.GridView GVSearch;
+    }
+}

@@ -1,0 +1,12 @@
+using System;
+
+namespace QuabeTo
+{
+    public partial class WebForm1 : System.Web.UI.Page
+    {
+        protected void Page_Load(object sender, EventArgs e)
+        {
+
+        }
+    }
+}

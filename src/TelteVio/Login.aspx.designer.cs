@@ -1,0 +1,10 @@
+namespace TelteVio
+{
+    public partial class Login
+    {
+        protected global::System.Web.UI.WebControls.TextBox txtUserName;
+        protected global::System.Web.UI.WebControls.TextBox txtPassword;
+        protected global::System.Web.UI.WebControls.Label lblerror;
+        protected global::System.Web.UI.WebControls.Button btnSubmit;
+    }
+}
