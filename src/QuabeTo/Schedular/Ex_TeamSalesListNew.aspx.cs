@@ -9,7 +9,6 @@ using System.Web.UI.WebControls;
 using OfficeOpenXml;
 using OfficeOpenXml.Style;
 using QuabeTo.TelteVio;
-using LicenseContext = OfficeOpenXml.LicenseContext;
 
 #endregion
 
@@ -24,7 +23,6 @@ namespace QuabeTo.TelteVio
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            ExcelPackage.LicenseContext = LicenseContext.Commercial;
             if (!this.IsPostBack)
             {
                 if (!string.IsNullOrEmpty(Session["AgentName"] as string))

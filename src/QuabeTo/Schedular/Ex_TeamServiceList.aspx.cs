@@ -17,8 +17,6 @@ namespace QuabeTo.Schedular
         clsFill objfill;
         protected void Page_Load(object sender, EventArgs e)
         {
-            // Set the license context
-            ExcelPackage.LicenseContext = LicenseContext.Commercial;
             
             if (!IsPostBack)
             {

@@ -6,7 +6,6 @@ using System.Web.UI.WebControls;
 using System.Data.SqlClient;
 using System.Data;
 using System.Configuration;
-using TorrivelLibrary;
 namespace QuabeTo.TelteVio
 {
     public partial class AGEntitys : System.Web.UI.Page

@@ -20,7 +20,6 @@ namespace QuabeTo.TelteVio
         clsFill objfill;
         protected void Page_Load(object sender, EventArgs e)
         {
-            ExcelPackage.LicenseContext = LicenseContext.Commercial;
             if (!IsPostBack)
             {
                 if (!string.IsNullOrEmpty(Session["AgentName"] as string))
