@@ -83,11 +83,11 @@ namespace Microsoft.AspNet.FriendlyUrls
         {
             application.PreRequestHandlerExecute += (sender, e) =>
             {
-                var page = application.Context.CurrentHandler as Page;
+                var page = application.Context.Handler as Page;
                 if (page != null)
                     page.PreInit += (s, a) =>
                     {
-                        if (string.Equals(page.MasterPageFile, "~/Site.Master", StringComparison.OrdinalIgnoreCase)
+                        if (page.MasterPageFile != null && string.Equals(VirtualPathUtility.ToAppRelative(page.MasterPageFile), "~/Site.Master", StringComparison.OrdinalIgnoreCase)
                             && WebFormsFriendlyUrlResolver.IsMobileView(new HttpContextWrapper(application.Context)))
                             page.MasterPageFile = "~/Site.Mobile.Master";
                     };

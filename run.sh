@@ -1,0 +1,81 @@
+#!/usr/bin/env bash
+# QuabeTo CRM: ./run.sh start  (install what is missing, build, start the site and print its URL)
+#              ./run.sh test   (the same, run the tests, stop what it started)
+#              ./run.sh stop
+set -eu
+cd "$(dirname "$0")"
+ROOT=$PWD
+RUN=$ROOT/.run
+PORT=${QUABETO_PORT:-8080}
+FCGI_PORT=${QUABETO_FCGI_PORT:-9000}
+URL=http://127.0.0.1:$PORT/
+APT_PACKAGES="mono-runtime mono-fastcgi-server4 nginx libmono-system-web4.0-cil libmono-system-web-extensions4.0-cil
+  libmono-system-data4.0-cil libmono-system-drawing4.0-cil libmono-system-security4.0-cil libmono-system-xml-linq4.0-cil
+  libmono-system-io-compression4.0-cil libmono-system-configuration4.0-cil libmono-system-design4.0-cil libgdiplus curl"
+
+install() {
+  if ! dpkg -s $APT_PACKAGES >/dev/null 2>&1; then
+    apt-get update -qq
+    DEBIAN_FRONTEND=noninteractive apt-get install -y -q $APT_PACKAGES >/dev/null
+  fi
+}
+
+build() {
+  dotnet build src/QuabeTo/QuabeTo.csproj -nologo -v q
+}
+
+start_site() {
+  mkdir -p "$RUN"
+  fastcgi-mono-server4 /applications=/:"$ROOT/src/QuabeTo" /socket=tcp:127.0.0.1:$FCGI_PORT >"$RUN/fastcgi.log" 2>&1 &
+  echo $! >"$RUN/fastcgi.pid"
+  cat >"$RUN/nginx.conf" <<CONF
+pid $RUN/nginx.pid;
+error_log $RUN/nginx-error.log;
+events {}
+http {
+  access_log $RUN/nginx-access.log;
+  client_body_temp_path $RUN/nginx-body;
+  fastcgi_temp_path $RUN/nginx-fastcgi;
+  proxy_temp_path $RUN/nginx-proxy;
+  uwsgi_temp_path $RUN/nginx-uwsgi;
+  scgi_temp_path $RUN/nginx-scgi;
+  server {
+    listen 127.0.0.1:$PORT;
+    root $ROOT/src/QuabeTo;
+    location / {
+      include /etc/nginx/fastcgi_params;
+      fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
+      fastcgi_param PATH_INFO "";
+      fastcgi_pass 127.0.0.1:$FCGI_PORT;
+    }
+  }
+}
+CONF
+  nginx -c "$RUN/nginx.conf"
+  for _ in $(seq 120); do
+    curl -s -o /dev/null -f "${URL}Login.aspx" && return 0
+    sleep 1
+  done
+  echo "the site did not answer at $URL" >&2
+  return 1
+}
+
+stop() {
+  [ -f "$RUN/nginx.pid" ] && nginx -c "$RUN/nginx.conf" -s stop 2>/dev/null || true
+  [ -f "$RUN/fastcgi.pid" ] && kill "$(cat "$RUN/fastcgi.pid")" 2>/dev/null || true
+  rm -f "$RUN"/*.pid
+}
+
+case "${1:-}" in
+  start)
+    install; build; stop; start_site
+    echo "QuabeTo CRM is at ${URL}Login.aspx" ;;
+  test)
+    install; build; stop; start_site
+    trap stop EXIT
+    QUABETO_URL=$URL dotnet test tests/QuabeTo.Tests -nologo ;;
+  stop)
+    stop ;;
+  *)
+    echo "usage: $0 start|test|stop" >&2; exit 2 ;;
+esac
