@@ -8,10 +8,12 @@ ROOT=$PWD
 RUN=$ROOT/.run
 PORT=${QUABETO_PORT:-8080}
 FCGI_PORT=${QUABETO_FCGI_PORT:-9000}
+SQL_PORT=${QUABETO_SQL_PORT:-1433}
 URL=http://127.0.0.1:$PORT/
+DB=quabeto
 APT_PACKAGES="mono-runtime mono-fastcgi-server4 nginx libmono-system-web4.0-cil libmono-system-web-extensions4.0-cil
   libmono-system-data4.0-cil libmono-system-drawing4.0-cil libmono-system-security4.0-cil libmono-system-xml-linq4.0-cil
-  libmono-system-io-compression4.0-cil libmono-system-configuration4.0-cil libmono-system-design4.0-cil libgdiplus curl"
+  libmono-system-io-compression4.0-cil libmono-system-configuration4.0-cil libmono-system-design4.0-cil libgdiplus libmono-i18n-west4.0-cil curl postgresql"
 
 install() {
   if ! dpkg -s $APT_PACKAGES >/dev/null 2>&1; then
@@ -21,11 +23,37 @@ install() {
 }
 
 build() {
+  mkdir -p "$RUN"
   dotnet build src/QuabeTo/QuabeTo.csproj -nologo -v q
+  dotnet build stubs/SqlServer/SqlServer.csproj -nologo -v q -o "$RUN/sqlserver"
+}
+
+psql_admin() {
+  runuser -u postgres -- psql -v ON_ERROR_STOP=1 -qAt "$@"
+}
+
+# PostgreSQL (Debian's cluster), the database (fresh with "fresh"), then the SQL Server stand-in in front of it.
+start_db() {
+  version=$(ls /usr/lib/postgresql | sort -n | tail -n 1)
+  pg_lsclusters -h | grep -q "^$version main" || pg_createcluster "$version" main >/dev/null
+  pg_ctlcluster "$version" main start 2>/dev/null || true
+  for _ in $(seq 30); do psql_admin -c "select 1" >/dev/null 2>&1 && break; sleep 1; done
+  [ -n "$(psql_admin -c "select 1 from pg_roles where rolname='quabeto'")" ] ||
+    psql_admin -c "create role quabeto login password 'quabeto'"
+  if [ "${1:-}" = fresh ]; then psql_admin -c "drop database if exists $DB"; fi
+  if [ -z "$(psql_admin -c "select 1 from pg_database where datname='$DB'")" ]; then
+    psql_admin -c "create database $DB owner quabeto"
+    PGPASSWORD=quabeto psql -h 127.0.0.1 -U quabeto -d $DB -v ON_ERROR_STOP=1 -q -f db/schema.sql
+  fi
+  SQLSERVER_PORT=$SQL_PORT SQLSERVER_POSTGRES="Host=127.0.0.1;Database=$DB;Username=quabeto;Password=quabeto" \
+    dotnet "$RUN/sqlserver/SqlServer.dll" >"$RUN/sqlserver.log" 2>&1 &
+  echo $! >"$RUN/sqlserver.pid"
+  for _ in $(seq 30); do (echo >/dev/tcp/127.0.0.1/$SQL_PORT) 2>/dev/null && return 0; sleep 1; done
+  echo "the SQL Server stand-in did not start" >&2
+  return 1
 }
 
 start_site() {
-  mkdir -p "$RUN"
   fastcgi-mono-server4 /applications=/:"$ROOT/src/QuabeTo" /socket=tcp:127.0.0.1:$FCGI_PORT >"$RUN/fastcgi.log" 2>&1 &
   echo $! >"$RUN/fastcgi.pid"
   cat >"$RUN/nginx.conf" <<CONF
@@ -63,17 +91,18 @@ CONF
 stop() {
   [ -f "$RUN/nginx.pid" ] && nginx -c "$RUN/nginx.conf" -s stop 2>/dev/null || true
   [ -f "$RUN/fastcgi.pid" ] && kill "$(cat "$RUN/fastcgi.pid")" 2>/dev/null || true
+  [ -f "$RUN/sqlserver.pid" ] && kill "$(cat "$RUN/sqlserver.pid")" 2>/dev/null || true
   rm -f "$RUN"/*.pid
 }
 
 case "${1:-}" in
   start)
-    install; build; stop; start_site
+    install; stop; build; start_db; start_site
     echo "QuabeTo CRM is at ${URL}Login.aspx" ;;
   test)
-    install; build; stop; start_site
+    install; stop; build; start_db fresh; start_site
     trap stop EXIT
-    QUABETO_URL=$URL dotnet test tests/QuabeTo.Tests -nologo ;;
+    QUABETO_URL=$URL QUABETO_DB="Host=127.0.0.1;Database=$DB;Username=quabeto;Password=quabeto" dotnet test tests/QuabeTo.Tests -nologo ;;
   stop)
     stop ;;
   *)
