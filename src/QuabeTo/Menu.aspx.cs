@@ -70,7 +70,7 @@ namespace TelteVio
                 if (Session["AgentName"].ToString() == "admin")
                 {
                     strConnString = @"Select  a.ID,A.Campaign,Active,b.Image,b.URL from t_PortalAccess a inner join tbl_CRMImages b on  a.Campaign=b.Campaign where Agent=@Agent and a.ID=@ID and Type='Report'";
-                    agentName = Session["Agent"].ToString();
+                    agentName = Session["AgentName"].ToString();
                 }
                 else
                 {

@@ -21,7 +21,7 @@ namespace SqlServer
                 return Top.Replace(code, m =>
                 {
                     limit = m.Groups[2].Value;
-                    return "select" + m.Groups[1].Value;
+                    return "select" + m.Groups[1].Value + " ";
                 });
             });
             return limit == null ? result : result.TrimEnd().TrimEnd(';') + " limit " + limit;
