@@ -97,3 +97,204 @@ begin
         where c.SrNo = SrNo::int;
     end if;
 end $$;
+
+-- Complaints (Complaint/DashBoard): an agent's complaints and their counts per day.
+create table tbl_Complaint (
+    SrNo serial primary key,
+    Agent_Name varchar(100),
+    DataLoadDate timestamp default now(),
+    Customer_Name varchar(200),
+    Contact varchar(50),
+    Nature varchar(100),
+    Comp_Status varchar(50)
+);
+
+create view vw_ComplaintCounts as
+select Agent_Name, DataLoadDate::date as DataLoadDate, count(*) as Recieved,
+    count(*) filter (where coalesce(Comp_Status, '') <> 'Closed') as CaseOpen,
+    count(*) filter (where Comp_Status = 'Closed') as CaseClosed
+from tbl_Complaint
+group by Agent_Name, DataLoadDate::date;
+
+-- The agent's complaints loaded within the dates (an empty bound is no bound) that match SearchVar (empty: all).
+create function sp_ComplaintGetData(StartDate varchar default null, EndDate varchar default null,
+    Agent varchar default null, SearchVar varchar default null)
+returns table (SrNo int, Agent_Name varchar, DataLoadDate timestamp, Customer_Name varchar, Contact varchar,
+    Nature varchar, Comp_Status varchar)
+language sql as $$
+    select c.SrNo, c.Agent_Name, c.DataLoadDate, c.Customer_Name, c.Contact, c.Nature, c.Comp_Status
+    from tbl_Complaint c
+    where c.Agent_Name = Agent
+      and (coalesce(StartDate, '') = '' or c.DataLoadDate >= StartDate::date)
+      and (coalesce(EndDate, '') = '' or c.DataLoadDate < EndDate::date + 1)
+      and (coalesce(SearchVar, '') = '' or c.SrNo::text = SearchVar or c.Customer_Name ilike '%' || SearchVar || '%'
+           or c.Contact like '%' || SearchVar || '%')
+    order by c.SrNo desc
+$$;
+
+-- Exceed service appointments (Complaint/Search, Schedular/SchedularList, Galveria's Service leads).
+create table tbl_Appointment (
+    SrNo serial primary key,
+    AgentName varchar(100),
+    Name varchar(200),
+    PhoneNumber varchar(50),
+    emailid varchar(200),
+    Contact_Other varchar(50),
+    Language varchar(50),
+    Model varchar(100),
+    Plate varchar(50),
+    VIN varchar(50),
+    InquiryType varchar(100),
+    CallStatus varchar(100),
+    Showroom varchar(100),
+    Remarks varchar(1000),
+    Nationality varchar(100),
+    Description_Hours varchar(1000),
+    Service_Contract varchar(100),
+    App_Date date,
+    App_Time varchar(50),
+    App_Status varchar(50),
+    ClientUpdate varchar(10),
+    DataLoadDate timestamp default now()
+);
+
+-- Appointments by the one search value given (Plate, Mobile or VIN); a blank AgentName is every agent's.
+create function sp_AppointmentSearch(Plate varchar default null, Mobile varchar default null,
+    VIN varchar default null, AgentName varchar default null)
+returns setof tbl_Appointment
+language sql as $$
+    select a.* from tbl_Appointment a
+    where (sp_AppointmentSearch.Plate is null or a.Plate = sp_AppointmentSearch.Plate)
+      and (Mobile is null or a.PhoneNumber = Mobile)
+      and (sp_AppointmentSearch.VIN is null or a.VIN = sp_AppointmentSearch.VIN)
+      and (coalesce(sp_AppointmentSearch.AgentName, '') = '' or a.AgentName = sp_AppointmentSearch.AgentName)
+    order by a.SrNo
+$$;
+
+-- The appointments of a showroom on a day.
+create function sp_Sechedular(Date varchar default null, Showroom varchar default null)
+returns setof tbl_Appointment
+language sql as $$
+    select a.* from tbl_Appointment a
+    where a.App_Date = sp_Sechedular.Date::date and a.Showroom = sp_Sechedular.Showroom
+    order by a.App_Time, a.SrNo
+$$;
+
+-- Sales records (Schedular/Sales).
+create table tbl_Nationality (
+    Nationality varchar(10) primary key,
+    Nationality_Desc varchar(100)
+);
+
+create table tbl_SalesDetails (
+    SrNo serial primary key, Name varchar(200), EmailId varchar(200), PhoneNumber varchar(50), DOB varchar(50),
+    Age varchar(10), Nationality varchar(100), VIN varchar(50), Plate varchar(50), Service_Contract varchar(100),
+    Model varchar(100), Variant varchar(100), Color varchar(50), Interior varchar(50), Insurance varchar(100),
+    Type varchar(100), Tinting varchar(100), Ceramic varchar(100), Registration varchar(100), Campaign varchar(100),
+    PaymentMode varchar(100), PaymentModeDetail varchar(200), BankType varchar(100), SC varchar(100), Qty varchar(10),
+    Invoice varchar(100), Date timestamp, CustomerAccount varchar(100), InvoiceAccount varchar(100),
+    SalesOrder varchar(100), Voucher varchar(100), ICInvoiceID varchar(100), FTInvoiceStatus varchar(100),
+    Details varchar(1000), Currency varchar(10), InvoiceName varchar(100), AgentName varchar(100),
+    CallStatus varchar(100), InvoiceDate timestamp, Showroom varchar(100), SalesType varchar(100),
+    DeliveryStatus varchar(100), DeliveryDate timestamp, AgeCategory varchar(50)
+);
+
+-- A blank SrNo adds a sales record; otherwise the record of that SrNo gets every field given.
+create procedure sp_Sales_InsertData(Name varchar default null, EmailId varchar default null,
+    PhoneNumber varchar default null, DOB varchar default null, Age varchar default null,
+    Nationality varchar default null, VIN varchar default null, Plate varchar default null,
+    ServiceContract varchar default null, SrNo varchar default null, Model varchar default null,
+    Variant varchar default null, Color varchar default null, Interior varchar default null,
+    Insurance varchar default null, Type varchar default null, Tinting varchar default null,
+    Ceramic varchar default null, Registration varchar default null, Campaign varchar default null,
+    PaymentMode varchar default null, PaymentModeDetail varchar default null, BankType varchar default null,
+    SC varchar default null, Qty varchar default null, Invoice varchar default null, Date varchar default null,
+    CustomerAccount varchar default null, InvoiceAccount varchar default null, SalesOrder varchar default null,
+    Voucher varchar default null, ICInvoiceID varchar default null, FTInvoiceStatus varchar default null,
+    Details varchar default null, Currency varchar default null, InvoiceName varchar default null,
+    AgentName varchar default null, CallStatus varchar default null, InvoiceDate varchar default null,
+    Showroom varchar default null, SalesType varchar default null, DeliveryStatus varchar default null,
+    DeliveryDate varchar default null, AgeCategory varchar default null)
+language plpgsql as $$
+#variable_conflict use_variable
+declare
+    row_no int := nullif(SrNo, '')::int;
+begin
+    if row_no is null then
+        insert into tbl_SalesDetails (Name) values (Name) returning tbl_SalesDetails.SrNo into row_no;
+    end if;
+    update tbl_SalesDetails s set Name = Name, EmailId = EmailId, PhoneNumber = PhoneNumber, DOB = DOB, Age = Age,
+        Nationality = Nationality, VIN = VIN, Plate = Plate, Service_Contract = ServiceContract, Model = Model,
+        Variant = Variant, Color = Color, Interior = Interior, Insurance = Insurance, Type = Type, Tinting = Tinting,
+        Ceramic = Ceramic, Registration = Registration, Campaign = Campaign, PaymentMode = PaymentMode,
+        PaymentModeDetail = PaymentModeDetail, BankType = BankType, SC = SC, Qty = Qty, Invoice = Invoice,
+        Date = Date::timestamp, CustomerAccount = CustomerAccount, InvoiceAccount = InvoiceAccount,
+        SalesOrder = SalesOrder, Voucher = Voucher, ICInvoiceID = ICInvoiceID, FTInvoiceStatus = FTInvoiceStatus,
+        Details = Details, Currency = Currency, InvoiceName = InvoiceName, AgentName = AgentName,
+        CallStatus = CallStatus, InvoiceDate = InvoiceDate::timestamp, Showroom = Showroom, SalesType = SalesType,
+        DeliveryStatus = DeliveryStatus, DeliveryDate = DeliveryDate::timestamp, AgeCategory = AgeCategory
+    where s.SrNo = row_no;
+end $$;
+
+-- Exceed sales leads (Galveria's Sales leads).
+create table tbl_Exceed_Services (
+    SrNo serial primary key,
+    Agent_Name varchar(100),
+    Customer_Name varchar(200),
+    Contact varchar(50),
+    email varchar(200),
+    Contact_Other varchar(50),
+    Language varchar(50),
+    Model varchar(100),
+    CarMake varchar(100),
+    CarYear varchar(10),
+    Line varchar(100),
+    Trim varchar(100),
+    Process varchar(100),
+    Source varchar(100),
+    CallStatus varchar(100),
+    Preferred_Showroom_Location varchar(100),
+    Description varchar(1000),
+    LeadStatus varchar(100),
+    Lead_ID varchar(50),
+    Emirates varchar(100),
+    ClientUpdate varchar(10),
+    DataLoadDate timestamp default now()
+);
+
+-- What the client's team (dealer, branch) answered on a lead of an entity.
+create table tbl_AG_ClientData (
+    ID serial primary key,
+    DataSrNo varchar(50),
+    Entity varchar(100),
+    SubEntity varchar(100),
+    ClientTeam varchar(100),
+    ClientRemarks varchar(2000),
+    ClientStatus varchar(100),
+    UpdatedDate timestamp default now()
+);
+
+-- A blank ID adds the client's answer on the lead; otherwise the answer of that ID is replaced.
+create procedure sp_AG_ClientInsert(DataSrNo varchar default null, Entity varchar default null,
+    SubEntity varchar default null, ClientTeam varchar default null, ClientRemarks varchar default null,
+    ClientStatus varchar default null, ID varchar default null)
+language plpgsql as $$
+#variable_conflict use_variable
+begin
+    if coalesce(ID, '') = '' then
+        insert into tbl_AG_ClientData (DataSrNo, Entity, SubEntity, ClientTeam, ClientRemarks, ClientStatus)
+        values (DataSrNo, Entity, SubEntity, ClientTeam, ClientRemarks, ClientStatus);
+    else
+        update tbl_AG_ClientData c set DataSrNo = DataSrNo, Entity = Entity, SubEntity = SubEntity,
+            ClientTeam = ClientTeam, ClientRemarks = ClientRemarks, ClientStatus = ClientStatus, UpdatedDate = now()
+        where c.ID = ID::int;
+    end if;
+end $$;
+
+create view CV_EX_SALES as
+select s.*, c.ID as Clientid, c.ClientStatus, c.ClientRemarks
+from tbl_Exceed_Services s left join tbl_AG_ClientData c on c.Entity = 'Sales' and c.DataSrNo = s.SrNo::text;
+
+create view CV_EX_SERVICE as
+select a.*, c.ID as Clientid, c.ClientStatus, c.ClientRemarks
+from tbl_Appointment a left join tbl_AG_ClientData c on c.Entity = 'Service' and c.DataSrNo = a.SrNo::text;

@@ -99,6 +99,7 @@ namespace QuabeTo.Tests
             string action = Attr(Regex.Match(Html, @"<form\b[^>]*>").Value, "action");
             Redirects.Clear();
             var request = new HttpRequestMessage(HttpMethod.Post, new Uri(Url, action)) { Content = new FormUrlEncodedContent(fields) };
+            request.Headers.Referrer = Url;
             return Send(request);
         }
 
@@ -106,9 +107,18 @@ namespace QuabeTo.Tests
         public string PostBack(string target, string argument = "", params (string id, string value)[] values)
         {
             var all = values.ToList();
-            all.Add(("__EVENTTARGET", target.Contains("$") ? target : Name(target)));
+            var script = Regex.Match(Html, @"__doPostBack\((?:'|&#39;)((?:[\w$]*\$)?" + Regex.Escape(target) + @")(?:'|&#39;)");
+            all.Add(("__EVENTTARGET", target.Contains("$") ? target : script.Success ? script.Groups[1].Value : Name(target)));
             all.Add(("__EVENTARGUMENT", argument));
             return Post(null, all.ToArray());
+        }
+
+        // The post back target of the link showing that text (e.g. a grid's Update link).
+        public string LinkTarget(string text)
+        {
+            var link = Regex.Match(Html, @"__doPostBack\(&#39;([^&]+)&#39;,&#39;&#39;\)""[^>]*>" + Regex.Escape(text) + "<");
+            if (!link.Success) throw new Exception("no link " + text + " on " + Url);
+            return link.Groups[1].Value;
         }
 
         public string SignIn(string user, string password)
