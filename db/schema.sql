@@ -116,6 +116,14 @@ select Agent_Name, DataLoadDate::date as DataLoadDate, count(*) as Recieved,
 from tbl_Complaint
 group by Agent_Name, DataLoadDate::date;
 
+-- An empty date bound is no bound; the end date counts whole.
+create function in_date_range(value timestamp, StartDate varchar, EndDate varchar)
+returns boolean
+language sql immutable as $$
+    select (coalesce(StartDate, '') = '' or value >= StartDate::date)
+       and (coalesce(EndDate, '') = '' or value < EndDate::date + 1)
+$$;
+
 -- The agent's complaints loaded within the dates (an empty bound is no bound) that match SearchVar (empty: all).
 create function sp_ComplaintGetData(StartDate varchar default null, EndDate varchar default null,
     Agent varchar default null, SearchVar varchar default null)
@@ -124,9 +132,7 @@ returns table (SrNo int, Agent_Name varchar, DataLoadDate timestamp, Customer_Na
 language sql as $$
     select c.SrNo, c.Agent_Name, c.DataLoadDate, c.Customer_Name, c.Contact, c.Nature, c.Comp_Status
     from tbl_Complaint c
-    where c.Agent_Name = Agent
-      and (coalesce(StartDate, '') = '' or c.DataLoadDate >= StartDate::date)
-      and (coalesce(EndDate, '') = '' or c.DataLoadDate < EndDate::date + 1)
+    where c.Agent_Name = Agent and in_date_range(c.DataLoadDate, StartDate, EndDate)
       and (coalesce(SearchVar, '') = '' or c.SrNo::text = SearchVar or c.Customer_Name ilike '%' || SearchVar || '%'
            or c.Contact like '%' || SearchVar || '%')
     order by c.SrNo desc
@@ -154,6 +160,8 @@ create table tbl_Appointment (
     App_Date date,
     App_Time varchar(50),
     App_Status varchar(50),
+    Type varchar(50),
+    Branch varchar(50),
     ClientUpdate varchar(10),
     DataLoadDate timestamp default now()
 );
@@ -258,6 +266,7 @@ create table tbl_Exceed_Services (
     LeadStatus varchar(100),
     Lead_ID varchar(50),
     Emirates varchar(100),
+    Branch varchar(50),
     ClientUpdate varchar(10),
     DataLoadDate timestamp default now()
 );
@@ -298,3 +307,82 @@ from tbl_Exceed_Services s left join tbl_AG_ClientData c on c.Entity = 'Sales' a
 create view CV_EX_SERVICE as
 select a.*, c.ID as Clientid, c.ClientStatus, c.ClientRemarks
 from tbl_Appointment a left join tbl_AG_ClientData c on c.Entity = 'Service' and c.DataSrNo = a.SrNo::text;
+
+-- Lead lists (Schedular/Ex_*): an agent's leads, or a branch's (Dubai, Abudhabi) of a type (Service, Spare parts),
+-- loaded within the dates; the Client lists add what the client's team answered.
+create function sp_Ex_ServiceLeadsList(StartDate varchar default null, EndDate varchar default null,
+    AgentName varchar default null)
+returns setof tbl_Appointment
+language sql as $$
+    select a.* from tbl_Appointment a
+    where a.AgentName = sp_Ex_ServiceLeadsList.AgentName and in_date_range(a.DataLoadDate, StartDate, EndDate)
+    order by a.SrNo
+$$;
+
+create function sp_Ex_TeamServiceLeadsList(StartDate varchar default null, EndDate varchar default null,
+    Type varchar default null, Branch varchar default null)
+returns setof tbl_Appointment
+language sql as $$
+    select a.* from tbl_Appointment a
+    where a.Type = sp_Ex_TeamServiceLeadsList.Type and a.Branch = sp_Ex_TeamServiceLeadsList.Branch
+      and in_date_range(a.DataLoadDate, StartDate, EndDate)
+    order by a.SrNo
+$$;
+
+create function sp_Ex_Client_Service(StartDate varchar default null, EndDate varchar default null,
+    Type varchar default null, Branch varchar default null)
+returns setof CV_EX_SERVICE
+language sql as $$
+    select a.* from CV_EX_SERVICE a
+    where a.Type = sp_Ex_Client_Service.Type and a.Branch = sp_Ex_Client_Service.Branch
+      and in_date_range(a.DataLoadDate, StartDate, EndDate)
+    order by a.SrNo
+$$;
+
+create function sp_Ex_LeadsList(StartDate varchar default null, EndDate varchar default null,
+    AgentName varchar default null)
+returns setof tbl_Exceed_Services
+language sql as $$
+    select s.* from tbl_Exceed_Services s
+    where s.Agent_Name = AgentName and in_date_range(s.DataLoadDate, StartDate, EndDate)
+    order by s.SrNo
+$$;
+
+create function sp_Ex_TeamLeadsList(StartDate varchar default null, EndDate varchar default null,
+    Branch varchar default null)
+returns setof tbl_Exceed_Services
+language sql as $$
+    select s.* from tbl_Exceed_Services s
+    where s.Branch = sp_Ex_TeamLeadsList.Branch and in_date_range(s.DataLoadDate, StartDate, EndDate)
+    order by s.SrNo
+$$;
+
+create function sp_Ex_Client_Sales(StartDate varchar default null, EndDate varchar default null,
+    Branch varchar default null)
+returns setof CV_EX_SALES
+language sql as $$
+    select s.* from CV_EX_SALES s
+    where s.Branch = sp_Ex_Client_Sales.Branch and in_date_range(s.DataLoadDate, StartDate, EndDate)
+    order by s.SrNo
+$$;
+
+-- Outbound leads (Schedular/Ex_OutList); Updated and ClickedDate mark a lead the agent has worked.
+create table Exceed_Outbound (
+    SrNo serial primary key,
+    AgentName varchar(100),
+    Customer_Name varchar(200),
+    Contact_Number varchar(50),
+    Lead_Channel varchar(100),
+    Updated varchar(10),
+    ClickedDate timestamp,
+    DataLoadDate timestamp default now()
+);
+
+create function sp_Ex_Outbound_LeadsList(StartDate varchar default null, EndDate varchar default null,
+    AgentName varchar default null)
+returns setof Exceed_Outbound
+language sql as $$
+    select o.* from Exceed_Outbound o
+    where o.AgentName = sp_Ex_Outbound_LeadsList.AgentName and in_date_range(o.DataLoadDate, StartDate, EndDate)
+    order by o.SrNo
+$$;

@@ -21,6 +21,7 @@ namespace QuabeTo.Tests
         public List<string> Redirects = new List<string>();
         public byte[] Body;
         public string ContentType;
+        public string Disposition;
 
         public Browser(string userAgent = "Mozilla/5.0 (X11; Linux x86_64) Firefox/128.0")
         {
@@ -47,6 +48,7 @@ namespace QuabeTo.Tests
             }
             Body = response.Content.ReadAsByteArrayAsync().Result;
             ContentType = response.Content.Headers.ContentType?.MediaType;
+            Disposition = response.Content.Headers.ContentDisposition?.ToString() ?? "";
             Html = System.Text.Encoding.UTF8.GetString(Body);
             return Html;
         }

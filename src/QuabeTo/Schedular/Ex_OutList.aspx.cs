@@ -27,7 +27,7 @@ namespace QuabeTo.Schedular
                 }
                 else
                 {
-                    Response.Redirect("Login.aspx");
+                    Response.Redirect("~/Login.aspx");
                 }
             }
             loadgrid();

@@ -37,7 +37,7 @@ namespace QuabeTo.TelteVio
                 }
                 else
                 {
-                    Response.Redirect("Login.aspx");
+                    Response.Redirect("~/Login.aspx");
                 }
             }
             else

@@ -31,7 +31,7 @@ namespace QuabeTo.Schedular
                 }
                 else
                 {
-                    Response.Redirect("Login.aspx");
+                    Response.Redirect("~/Login.aspx");
                 }
             }
             else

@@ -1,0 +1,14 @@
+<%@ Page Title="Service leads" Language="C#" MasterPageFile="~/Site.Master" AutoEventWireup="true" CodeBehind="Ex_ServiceList.aspx.cs" Inherits="QuabeTo.Schedular.Ex_ServiceList" %>
+<asp:Content ID="BodyContent" ContentPlaceHolderID="MainContent" runat="server">
+    <h2>Service leads</h2>
+    <p>From <asp:TextBox ID="txtrangestart" runat="server" /> to <asp:TextBox ID="txtrangeend" runat="server" />
+        <asp:Button ID="btndaterange" runat="server" Text="Show" OnClick="btndaterange_Click" />
+        <asp:Label ID="lblMessage" runat="server" /></p>
+    <asp:GridView ID="GVSearch" runat="server" OnRowCommand="GVSearch_RowCommand">
+        <Columns>
+            <asp:TemplateField HeaderText="Open">
+                <ItemTemplate><asp:LinkButton ID="lnkSrNo" runat="server" CommandName="srno" CommandArgument='<%# Eval("SrNo") %>' Text='<%# Eval("SrNo") %>' /></ItemTemplate>
+            </asp:TemplateField>
+        </Columns>
+    </asp:GridView>
+</asp:Content>
