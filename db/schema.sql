@@ -386,3 +386,187 @@ language sql as $$
     where o.AgentName = sp_Ex_Outbound_LeadsList.AgentName and in_date_range(o.DataLoadDate, StartDate, EndDate)
     order by o.SrNo
 $$;
+
+-- AG leads, one table an entity; Branch is the team (login type) a lead is assigned to. Used cars hold buying and
+-- selling leads (LeadType), the dealership table dealership and trading leads (AG_Entity).
+create table tbl_AG_Services (
+    SrNo serial primary key, Agent_Name varchar(100), Customer_Name varchar(200), Contact_Number varchar(50),
+    email varchar(200), Contact_Other varchar(50), Language varchar(50), Vehicle_Model varchar(100),
+    Vehicle_Make varchar(100), Model_Year varchar(10), Plate_Number varchar(50), Call_Type varchar(100),
+    Lead_Channel varchar(100), Call_Status varchar(100), Appointment_Date date, Timing_Slot varchar(50),
+    Branch varchar(100), CustStatus varchar(100), AG_Entity varchar(100) default 'AG Car Service',
+    SubCategory varchar(100), CarCareSub varchar(100), Call_Remarks varchar(1000), Description varchar(1000),
+    KnowAbout varchar(100), Campaign_Type varchar(100), ClientUpdate varchar(10), DataLoadDate timestamp default now()
+);
+
+create table tbl_AG_BuyingCars (
+    SrNo serial primary key, Agent_Name varchar(100), Customer_Name varchar(200), Contact_Number varchar(50),
+    email varchar(200), Contact_Other varchar(50), Language varchar(50), Vehicle_Make varchar(100),
+    Model_Year varchar(10), Call_Type varchar(100), Lead_Channel varchar(100), CallStatus varchar(100),
+    Preferred_Date_Time varchar(50), Branch varchar(100), AG_Entity varchar(100) default 'AG Used Car',
+    Campaign_Type varchar(100), Call_Remarks varchar(1000), LeadType varchar(50), Vehicle_Specs varchar(100),
+    Mileage varchar(50), Expected_Value varchar(50), ClientUpdate varchar(10), DataLoadDate timestamp default now()
+);
+
+create table tbl_AGVehicleTesting (
+    SrNo serial primary key, Agent_Name varchar(100), Customer_Name varchar(200), Contact_Number varchar(50),
+    email varchar(200), Contact_Other varchar(50), Language varchar(50), make varchar(100), Model varchar(100),
+    Model_Year varchar(10), PlateNumber varchar(50), CallStatus varchar(100), AppointmentDate varchar(50),
+    AppointmentTime varchar(50),
+    Branch varchar(100), TestingType varchar(100), CallRemark varchar(1000), ClientUpdate varchar(10),
+    DataLoadDate timestamp default now()
+);
+
+create table tbl_AG_Autodealership (
+    SrNo serial primary key, Agent_Name varchar(100), Customer_Name varchar(200), Mobile_Number varchar(50),
+    email varchar(200), Contact_Other varchar(50), Language varchar(50), make varchar(100), Model varchar(100),
+    Year varchar(10), Lead_Channel varchar(100), CallStatus varchar(100), AG_Entity varchar(100),
+    DealershipType varchar(100), TradingType varchar(100), Call_Remarks varchar(1000), Units_Sold varchar(10),
+    Nationality varchar(100), CallingCountry varchar(100), Source_Country varchar(100), Line varchar(100),
+    Trim varchar(100), Branch varchar(100), ClientUpdate varchar(10), DataLoadDate timestamp default now()
+);
+
+create view CV_AGCarService as
+select s.*, c.ID as Clientid, c.ClientStatus, c.ClientRemarks
+from tbl_AG_Services s left join tbl_AG_ClientData c on c.Entity = s.AG_Entity and c.DataSrNo = s.SrNo::text;
+
+create view CV_AGUsedCarBuying as
+select s.*, c.ID as Clientid, c.ClientStatus, c.ClientRemarks
+from tbl_AG_BuyingCars s left join tbl_AG_ClientData c on c.Entity = s.AG_Entity and c.DataSrNo = s.SrNo::text
+where s.LeadType = 'Buying Cars';
+
+create view CV_AGUsedCarSelling as
+select s.*, c.ID as Clientid, c.ClientStatus, c.ClientRemarks
+from tbl_AG_BuyingCars s left join tbl_AG_ClientData c on c.Entity = s.AG_Entity and c.DataSrNo = s.SrNo::text
+where s.LeadType = 'Selling Cars';
+
+create view CV_AG_VTC as
+select s.*, c.ID as Clientid, c.ClientStatus, c.ClientRemarks
+from tbl_AGVehicleTesting s left join tbl_AG_ClientData c on c.Entity = 'Vehicle Testing Centre' and c.DataSrNo = s.SrNo::text;
+
+create view CV_AG_Dealership as
+select s.*, c.ID as Clientid, c.ClientStatus, c.ClientRemarks
+from tbl_AG_Autodealership s left join tbl_AG_ClientData c on c.Entity = s.AG_Entity and c.DataSrNo = s.SrNo::text
+where s.AG_Entity = 'AG Auto Dealership';
+
+create view CV_AG_Trading as
+select s.*, c.ID as Clientid, c.ClientStatus, c.ClientRemarks
+from tbl_AG_Autodealership s left join tbl_AG_ClientData c on c.Entity = s.AG_Entity and c.DataSrNo = s.SrNo::text
+where s.AG_Entity = 'Auto Trading';
+
+-- A team's leads of an entity (1 car service, 2 used cars, 4 vehicle testing, 5 dealership, 13 trading) loaded within
+-- the dates, of the sub-entity given (empty: all).
+create view AG_EntityLeads as
+select '1' as EntityID, SrNo, Customer_Name, Contact_Number as Contact, SubCategory as SubEntity, Branch, Agent_Name,
+    Call_Status as CallStatus, ClientStatus, ClientRemarks, DataLoadDate from CV_AGCarService
+union all
+select '2', SrNo, Customer_Name, Contact_Number, LeadType, Branch, Agent_Name, CallStatus, c.ClientStatus,
+    c.ClientRemarks, DataLoadDate
+from tbl_AG_BuyingCars s left join tbl_AG_ClientData c on c.Entity = s.AG_Entity and c.DataSrNo = s.SrNo::text
+union all
+select '4', SrNo, Customer_Name, Contact_Number, TestingType, Branch, Agent_Name, CallStatus, ClientStatus,
+    ClientRemarks, DataLoadDate from CV_AG_VTC
+union all
+select '5', SrNo, Customer_Name, Mobile_Number, DealershipType, Branch, Agent_Name, CallStatus, ClientStatus,
+    ClientRemarks, DataLoadDate from CV_AG_Dealership
+union all
+select '13', SrNo, Customer_Name, Mobile_Number, TradingType, Branch, Agent_Name, CallStatus, ClientStatus,
+    ClientRemarks, DataLoadDate from CV_AG_Trading;
+
+create function sp_AG_EntityTeamList(StartDate varchar default null, EndDate varchar default null,
+    Entity varchar default null, SubEntity varchar default null, Branch varchar default null)
+returns table (SrNo int, Customer_Name varchar, Contact varchar, SubEntity varchar, Branch varchar,
+    Agent_Name varchar, CallStatus varchar, ClientStatus varchar, ClientRemarks varchar, DataLoadDate timestamp)
+language sql as $$
+    select l.SrNo, l.Customer_Name, l.Contact, l.SubEntity, l.Branch, l.Agent_Name, l.CallStatus, l.ClientStatus,
+        l.ClientRemarks, l.DataLoadDate
+    from AG_EntityLeads l
+    where l.EntityID = Entity and l.Branch = sp_AG_EntityTeamList.Branch
+      and (coalesce(sp_AG_EntityTeamList.SubEntity, '') = '' or l.SubEntity = sp_AG_EntityTeamList.SubEntity)
+      and in_date_range(l.DataLoadDate, StartDate, EndDate)
+    order by l.SrNo
+$$;
+
+-- Lead searches (TelteVio/SearchServices) by the one value given; Type/Entity narrow to a sub-category, a blank
+-- AgentName is every agent's.
+create function sp_AGServiceSearch(CustomerName varchar default null, Mobile varchar default null,
+    WorkOrder varchar default null, AgentName varchar default null)
+returns setof tbl_AG_Services
+language sql as $$
+    select s.* from tbl_AG_Services s
+    where (CustomerName is null or s.Customer_Name ilike '%' || CustomerName || '%')
+      and (Mobile is null or s.Contact_Number = Mobile)
+      and (WorkOrder is null or s.Plate_Number = WorkOrder)
+      and (coalesce(AgentName, '') = '' or s.Agent_Name = AgentName)
+    order by s.SrNo
+$$;
+
+create function sp_AGUsedCarSearch(CustomerName varchar default null, Mobile varchar default null,
+    Type varchar default null, AgentName varchar default null)
+returns setof tbl_AG_BuyingCars
+language sql as $$
+    select s.* from tbl_AG_BuyingCars s
+    where (CustomerName is null or s.Customer_Name ilike '%' || CustomerName || '%')
+      and (Mobile is null or s.Contact_Number = Mobile)
+      and (coalesce(Type, '') = '' or s.LeadType = Type)
+      and (coalesce(AgentName, '') = '' or s.Agent_Name = AgentName)
+    order by s.SrNo
+$$;
+
+create function sp_AGVTCSearch(CustomerName varchar default null, Mobile varchar default null,
+    Type varchar default null, AgentName varchar default null)
+returns setof tbl_AGVehicleTesting
+language sql as $$
+    select s.* from tbl_AGVehicleTesting s
+    where (CustomerName is null or s.Customer_Name ilike '%' || CustomerName || '%')
+      and (Mobile is null or s.Contact_Number = Mobile)
+      and (coalesce(Type, '') = '' or s.TestingType = Type)
+      and (coalesce(AgentName, '') = '' or s.Agent_Name = AgentName)
+    order by s.SrNo
+$$;
+
+create function sp_AG_DealershipSearch(CustomerName varchar default null, Mobile varchar default null,
+    Entity varchar default null, AgentName varchar default null)
+returns setof tbl_AG_Autodealership
+language sql as $$
+    select s.* from tbl_AG_Autodealership s
+    where (CustomerName is null or s.Customer_Name ilike '%' || CustomerName || '%')
+      and (Mobile is null or s.Mobile_Number = Mobile)
+      and (coalesce(Entity, '') = '' or s.DealershipType = Entity or s.TradingType = Entity)
+      and (coalesce(AgentName, '') = '' or s.Agent_Name = AgentName)
+    order by s.SrNo
+$$;
+
+-- Car-service appointments (TelteVio/ServiceCalender) and their count per branch for each day.
+create view AG_SchedularData as
+select SrNo, Customer_Name, Contact_Number, Branch, Appointment_Date::timestamp as Appointment_Date,
+    Timing_Slot as Appointment_Time
+from tbl_AG_Services where Appointment_Date is not null;
+
+create view AG_Appointment_Counts_PIVOT as
+select Appointment_Date,
+    count(*) filter (where Branch = 'Deira') as Deira, count(*) filter (where Branch = 'DIP') as DIP,
+    count(*) filter (where Branch = 'Mamzar') as Mamzar, count(*) filter (where Branch = 'AlQuoz') as AlQuoz,
+    count(*) filter (where Branch = 'Sharjah') as Sharjah, count(*) filter (where Branch = 'RAQ') as RAQ,
+    count(*) filter (where Branch = 'AUH') as AUH, count(*) filter (where Branch = 'AlAin') as AlAin,
+    count(*) as Total
+from tbl_AG_Services where Appointment_Date is not null
+group by Appointment_Date;
+
+-- Outbound sales (TelteVio/Ex_OutboundList): each agent's leads by call status.
+create table EX_SALESDetails (
+    SrNo serial primary key,
+    Customer_Name varchar(200),
+    Type varchar(100),
+    Contact_Number varchar(50),
+    agent_name varchar(100),
+    Lead_Channel varchar(100),
+    CallStatus varchar(50),
+    DataLoadDate timestamp default now()
+);
+
+create view Ex_Sales_Pivot as
+select agent_name, count(*) filter (where CallStatus = 'Not Called') as NewLeads,
+    count(*) filter (where CallStatus = '1') as Followups, count(*) filter (where CallStatus = '3') as Appointments
+from EX_SALESDetails
+group by agent_name;

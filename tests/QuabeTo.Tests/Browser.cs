@@ -48,7 +48,7 @@ namespace QuabeTo.Tests
             }
             Body = response.Content.ReadAsByteArrayAsync().Result;
             ContentType = response.Content.Headers.ContentType?.MediaType;
-            Disposition = response.Content.Headers.ContentDisposition?.ToString() ?? "";
+            Disposition = response.Content.Headers.TryGetValues("Content-Disposition", out var disposition) ? string.Join(";", disposition) : "";
             Html = System.Text.Encoding.UTF8.GetString(Body);
             return Html;
         }

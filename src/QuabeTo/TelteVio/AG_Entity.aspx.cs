@@ -87,6 +87,13 @@ namespace QuabeTo.TelteVio
                 using (SqlCommand cmd = new SqlCommand("sp_AG_ClientInsert", conn))
                 {
                     cmd.CommandType = CommandType.StoredProcedure;
+                    cmd.Parameters.Add("@DataSrNo", SqlDbType.VarChar).Value = lblsrno.Text;
+                    cmd.Parameters.Add("@Entity", SqlDbType.VarChar).Value = lblAGEntity.Text;
+                    cmd.Parameters.Add("@SubEntity", SqlDbType.VarChar).Value = lblAGSub.Text;
+                    cmd.Parameters.Add("@ClientTeam", SqlDbType.VarChar).Value = Session["AgentName"].ToString();
+                    cmd.Parameters.Add("@ClientRemarks", SqlDbType.VarChar).Value = txtCallSummary.Text;
+                    cmd.Parameters.Add("@ClientStatus", SqlDbType.VarChar).Value = ddlAGTeamStatus.SelectedItem.Text;
+                    cmd.ExecuteNonQuery();
                 }
                 if (i == 0)
                 {

@@ -33,7 +33,7 @@ namespace QuabeTo.TelteVio
                 }
                 else
                 {
-                    Response.Redirect("Login.aspx");
+                    Response.Redirect("~/Login.aspx");
                 }
             }
 

@@ -39,7 +39,7 @@ namespace QuabeTo.TelteVio
                 }
                 else
                 {
-                    Response.Redirect("Login.aspx");
+                    Response.Redirect("~/Login.aspx");
                 }
             }
         }
