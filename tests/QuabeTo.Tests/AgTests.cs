@@ -6,13 +6,6 @@ namespace QuabeTo.Tests
 {
     public class AgTests
     {
-        static Browser SignedIn(string user)
-        {
-            var browser = new Browser();
-            browser.SignIn(user, "pw");
-            return browser;
-        }
-
         static string Items(Browser browser)
         {
             return string.Join(" ", Regex.Matches(browser.Html, @"<(?:li|img) id=""ctl00_(\w+)""").Select(m => m.Groups[1].Value));
@@ -26,7 +19,7 @@ namespace QuabeTo.Tests
         [InlineData("", null, "headerimg ag_newvtc ag_log")]
         public void Site1MasterShowsTheItemsOfTheCallOrUser(string query, string loginType, string items)
         {
-            var browser = loginType == null ? new Browser() : SignedIn(Db.User(loginType));
+            var browser = loginType == null ? new Browser() : Browser.SignedIn(Db.User(loginType));
             browser.Get("TelteVio/ServiceCalender.aspx" + query);
             Assert.Equal(items, Items(browser));
         }
@@ -37,7 +30,7 @@ namespace QuabeTo.Tests
             string user = Db.User("Deira", "AGService_Deira"), name = Db.Unique("Deira");
             Db.Execute("insert into tbl_AG_Services (Customer_Name, Branch, SubCategory) values ($1, 'Deira', 'Minor Service')", name);
             Db.Execute("insert into tbl_AG_Services (Customer_Name, Branch) values ($1, 'DIP')", name + " dip");
-            var browser = SignedIn(user);
+            var browser = Browser.SignedIn(user);
             Assert.Equal("/TelteVio/AG_LeadsList_TeamNew.aspx", browser.Redirects[0]);
             Assert.Contains("value=\"AG Car Service\"", browser.Html);
             Assert.DoesNotContain("ddlSub", browser.Html);
@@ -55,7 +48,7 @@ namespace QuabeTo.Tests
         {
             string user = Db.User("Buyer_Executive", "AG Used Car"), name = Db.Unique("Buy");
             Db.Execute("insert into tbl_AG_BuyingCars (Customer_Name, Branch, LeadType) values ($1, 'Buyer_Executive', 'Buying Cars'), ($2, 'Buyer_Executive', 'Selling Cars')", name, name + " sell");
-            var browser = SignedIn(user);
+            var browser = Browser.SignedIn(user);
             Assert.Contains("MainContent_gvUsed", browser.Html);
             Assert.DoesNotContain("MainContent_GVSearch", browser.Html);
             Assert.Contains(name, browser.Html);
@@ -83,7 +76,7 @@ namespace QuabeTo.Tests
             string extra = table == "tbl_AG_BuyingCars" ? ", LeadType" : table == "tbl_AG_Autodealership" ? ", AG_Entity" : "";
             string value = table == "tbl_AG_BuyingCars" ? ", 'Buying Cars'" : table == "tbl_AG_Autodealership" ? ", 'Auto Trading'" : "";
             int srNo = (int)Db.Scalar("insert into " + table + " (Customer_Name" + extra + ") values ($1" + value + ") returning SrNo", name);
-            var browser = SignedIn(Db.User(loginType));
+            var browser = Browser.SignedIn(Db.User(loginType));
             browser.Get("TelteVio/AGEntitys.aspx?SrNo=" + srNo + "&Entity=" + Uri.EscapeDataString(entity) + "&StartDate=&EndDate=");
             Assert.Contains(name, browser.Html);
             Assert.Equal(rows, Visible(browser));
@@ -97,7 +90,7 @@ namespace QuabeTo.Tests
         public void LeadRefusesTheSelectStatus()
         {
             int srNo = (int)Db.Scalar("insert into tbl_AG_Services (Customer_Name) values ('No Status') returning SrNo");
-            var browser = SignedIn(Db.User("Deira"));
+            var browser = Browser.SignedIn(Db.User("Deira"));
             browser.Get("TelteVio/AGEntitys.aspx?SrNo=" + srNo + "&Entity=AG%20Car%20Service");
             browser.Post("btnSave");
             Assert.Contains("Please Select Status", browser.Html);
@@ -110,7 +103,7 @@ namespace QuabeTo.Tests
         {
             string agent = Db.User("Deira");
             int srNo = (int)Db.Scalar("insert into tbl_AG_Services (Customer_Name, SubCategory) values ('Entity Lead', 'Car Wash') returning SrNo");
-            var browser = SignedIn(agent);
+            var browser = Browser.SignedIn(agent);
             browser.Get("TelteVio/AG_Entity.aspx?SrNo=" + srNo);
             Assert.Contains("Entity Lead", browser.Html);
             browser.Post("btnSave", ("ddlAGTeamStatus", "Interested"), ("txtCallSummary", "wants a quote"));
@@ -126,7 +119,7 @@ namespace QuabeTo.Tests
             int srNo = (int)Db.Scalar("insert into EX_SALESDetails (Customer_Name, agent_name, CallStatus) values ($1, $2, 'Not Called') returning SrNo", name, agent);
             Db.Execute("insert into EX_SALESDetails (Customer_Name, agent_name, CallStatus) values ('Other Agent Lead', 'someone', 'Not Called')");
             Db.Execute("insert into tbl_Exceed_Services (Customer_Name, Agent_Name, DataLoadDate) values ($1, $2, '2024-02-02')", name + " range", agent);
-            var browser = SignedIn(agent);
+            var browser = Browser.SignedIn(agent);
             browser.Get("TelteVio/Ex_OutboundList.aspx");
             Assert.Contains("<td>" + agent + "</td><td>1</td><td>0</td><td>0</td>", browser.Html);
             browser.PostBack("lnkNewLead");
@@ -152,7 +145,7 @@ namespace QuabeTo.Tests
             Db.Execute("insert into tbl_AGServiceMaster (SubCamp_ID, Services) values ($1, 'Minor Service')", section);
             int srNo = (int)Db.Scalar("insert into tbl_AG_Services (Customer_Name, Plate_Number, Agent_Name) values ('Plate Lead', $1, $2) returning SrNo", plate, agent);
             Db.Execute("insert into tbl_AG_Services (Customer_Name, Plate_Number, Agent_Name) values ('Other Plate', 'Z 9', $1)", agent);
-            var browser = SignedIn(agent);
+            var browser = Browser.SignedIn(agent);
             browser.Get("TelteVio/SearchServices.aspx");
             browser.PostBack("ddlSections", "", ("ddlSections", section.ToString()));
             Assert.Contains(">Minor Service<", browser.Html);
@@ -166,7 +159,7 @@ namespace QuabeTo.Tests
         [Fact]
         public void SearchAsksForWhatIsMissing()
         {
-            var browser = SignedIn(Db.User("Agent"));
+            var browser = Browser.SignedIn(Db.User("Agent"));
             browser.Get("TelteVio/SearchServices.aspx");
             browser.Post("btnSubmit", ("txtSearchh", "x"));
             Assert.Contains("Please check radio buttons", browser.Html);

@@ -123,6 +123,13 @@ namespace QuabeTo.Tests
             return link.Groups[1].Value;
         }
 
+        public static Browser SignedIn(string user)
+        {
+            var browser = new Browser();
+            browser.SignIn(user, "pw");
+            return browser;
+        }
+
         public string SignIn(string user, string password)
         {
             Get("Login.aspx");

@@ -7,13 +7,6 @@ namespace QuabeTo.Tests
     {
         static string Today => DateTime.UtcNow.ToString("yyyy-MM-dd");
 
-        static Browser SignedIn(string user)
-        {
-            var browser = new Browser();
-            browser.SignIn(user, "pw");
-            return browser;
-        }
-
         static void Appointment(string name, string agent, string type, string branch, string loaded)
         {
             Db.Execute("insert into tbl_Appointment (Name, AgentName, Type, Branch, DataLoadDate) values ($1, $2, $3, $4, $5::timestamp)", name, agent, type, branch, loaded);
@@ -47,7 +40,7 @@ namespace QuabeTo.Tests
             Appointment(tag + " in", agent, "Service", "Dubai", "2024-04-10 09:00");
             Appointment(tag + " early", agent, "Service", "Dubai", "2024-03-31 23:00");
             Appointment(tag + " other", Db.Unique("a"), "Service", "Dubai", "2024-04-10 09:00");
-            var browser = SignedIn(agent);
+            var browser = Browser.SignedIn(agent);
             browser.Get("Schedular/Ex_ServiceList.aspx");
             Assert.DoesNotContain(tag, browser.Html);
             browser.Post("btndaterange", ("txtrangestart", "2024-04-01"), ("txtrangeend", "2024-04-10"));
@@ -63,7 +56,7 @@ namespace QuabeTo.Tests
             SalesLead(tag + " may", agent, "Dubai", "2024-05-02");
             SalesLead(tag + " june", agent, "Dubai", "2024-06-02");
             SalesLead(tag + " other", Db.Unique("a"), "Dubai", "2024-05-02");
-            var browser = SignedIn(agent);
+            var browser = Browser.SignedIn(agent);
             browser.Get("Schedular/Ex_SalesList.aspx");
             Assert.Contains(tag + " may", browser.Html);
             Assert.Contains(tag + " june", browser.Html);
@@ -81,7 +74,7 @@ namespace QuabeTo.Tests
             Appointment(tag + " dubai", "x", "Spare parts", "Dubai", Today + " 08:00");
             Appointment(tag + " service", "x", "Service", "Abudhabi", Today + " 08:00");
             Appointment(tag + " old", "x", "Spare parts", "Abudhabi", "2020-01-01");
-            var browser = SignedIn(user);
+            var browser = Browser.SignedIn(user);
             foreach (var page in new[] { "Schedular/Ex_TeamServiceList.aspx", "Schedular/Ex_TeamServiceListNew.aspx" })
             {
                 browser.Get(page);
@@ -101,7 +94,7 @@ namespace QuabeTo.Tests
             SalesLead(tag + " today", "x", "Dubai", Today + " 10:00");
             SalesLead(tag + " old", "x", "Dubai", "2020-01-01");
             SalesLead(tag + " abudhabi", "x", "Abudhabi", Today + " 10:00");
-            var browser = SignedIn(user);
+            var browser = Browser.SignedIn(user);
             browser.Get("Schedular/Ex_TeamSalesList.aspx");
             Assert.Contains(tag + " old", browser.Html);
             browser.Post("btndaterange", ("txtrangestart", Today), ("txtrangeend", Today));
@@ -129,7 +122,7 @@ namespace QuabeTo.Tests
             string user = Db.User("Dubai_Ser", page.Contains("Sales") ? "Sales" : "Service"), name = Db.Unique("X");
             if (page.Contains("Sales")) SalesLead(name, "x", "Dubai", Today + " 11:30");
             else Appointment(name, "x", "Service", "Dubai", Today + " 11:30");
-            var browser = SignedIn(user);
+            var browser = Browser.SignedIn(user);
             browser.Get(page);
             browser.Post("btnExport", ("txtrangestart", Today), ("txtrangeend", Today));
             Assert.Equal("application/vnd.openxmlformats-officedocument.spreadsheetml.sheet", browser.ContentType);
@@ -148,7 +141,7 @@ namespace QuabeTo.Tests
         {
             string agent = Db.User("Agent");
             int srNo = (int)Db.Scalar("insert into Exceed_Outbound (AgentName, Customer_Name) values ($1, 'Out Lead') returning SrNo", agent);
-            var browser = SignedIn(agent);
+            var browser = Browser.SignedIn(agent);
             browser.Get("Schedular/Ex_OutList.aspx");
             Assert.Contains("Out Lead", browser.Html);
             browser.PostBack("lnkEdit");

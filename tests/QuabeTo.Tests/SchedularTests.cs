@@ -11,13 +11,6 @@ namespace QuabeTo.Tests
                 name, phone, showroom, day.Date);
         }
 
-        static Browser SignedIn(string loginType)
-        {
-            var browser = new Browser();
-            browser.SignIn(Db.User(loginType), "pw");
-            return browser;
-        }
-
         [Fact]
         public void SchedulerListsTheShowroomsAppointmentsOfTheDay()
         {
@@ -25,7 +18,7 @@ namespace QuabeTo.Tests
             Appointment(name, "0501", "Sharjah", DateTime.UtcNow);
             Appointment(Db.Unique("Tomorrow"), "0502", "Sharjah", DateTime.UtcNow.AddDays(1));
             Appointment(Db.Unique("Elsewhere"), "0503", "Dubai", DateTime.UtcNow);
-            var browser = SignedIn("Ex_ServiceAdvisor");
+            var browser = Browser.SignedIn(Db.User("Ex_ServiceAdvisor"));
             browser.Get("Schedular/SchedularList.aspx");
             Assert.Contains("value=\"" + showroom + "\"", browser.Html);
             browser.Post("btndaterange");
@@ -41,7 +34,7 @@ namespace QuabeTo.Tests
         {
             var day = new DateTime(2030, 1, Random.Shared.Next(1, 28));
             int srNo = Appointment(Db.Unique("Edit"), "0504", "Al Ain", day);
-            var browser = SignedIn("Ex_ServiceAdvisor");
+            var browser = Browser.SignedIn(Db.User("Ex_ServiceAdvisor"));
             browser.Get("Schedular/SchedularList.aspx");
             browser.Post("btndaterange", ("txtrangestart", day.ToString("yyyy-MM-dd")), ("ddlShowroom", "Al Ain"));
             browser.PostBack("GVSearch", "Edit$0");
@@ -60,7 +53,7 @@ namespace QuabeTo.Tests
             string phone = Db.Unique("05"), name = Db.Unique("Buyer");
             Appointment(Db.Unique("View"), phone, "Dubai", day);
             Db.Execute("insert into tbl_SalesDetails (Name, PhoneNumber, Model, Nationality) values ($1, $2, 'Model X', 'Indian')", name, phone);
-            var browser = SignedIn("Ex_ServiceAdvisor");
+            var browser = Browser.SignedIn(Db.User("Ex_ServiceAdvisor"));
             browser.Get("Schedular/SchedularList.aspx");
             browser.Post("btndaterange", ("txtrangestart", day.ToString("yyyy-MM-dd")), ("ddlShowroom", "Dubai"));
             browser.PostBack("lnkView");
@@ -89,7 +82,7 @@ namespace QuabeTo.Tests
         [Fact]
         public void SalesOfTheSignedInAgentAddsARecordAndReturnsToTheScheduler()
         {
-            var browser = SignedIn("Ex_ServiceAdvisor");
+            var browser = Browser.SignedIn(Db.User("Ex_ServiceAdvisor"));
             string name = Db.Unique("New");
             browser.Get("Schedular/Sales.aspx");
             browser.Post("btnSave", ("txtName", name), ("txtMobile", "0509"));
@@ -100,7 +93,7 @@ namespace QuabeTo.Tests
         [Fact]
         public void SalesBadDateShowsTheErrorInThePopup()
         {
-            var browser = SignedIn("Ex_ServiceAdvisor");
+            var browser = Browser.SignedIn(Db.User("Ex_ServiceAdvisor"));
             string name = Db.Unique("Bad");
             browser.Get("Schedular/Sales.aspx");
             Assert.Contains("id=\"ctl00_MainContent_PanelDiplay2\" style=\"display:none", browser.Html);
@@ -119,7 +112,7 @@ namespace QuabeTo.Tests
         [Fact]
         public void GalveriaSalesLeadStoresTheClientsStatusAndClosesWindow()
         {
-            var browser = SignedIn("Dubai_Sales");
+            var browser = Browser.SignedIn(Db.User("Dubai_Sales"));
             int srNo = (int)Db.Scalar("insert into tbl_Exceed_Services (Customer_Name, Contact, Lead_ID) values ('Sales Lead', '0505', 'L-77') returning SrNo");
             browser.Get("Schedular/Galveria.aspx?SrNo=" + srNo + "&Entity=Sales&StartDate=2024-01-01&EndDate=2024-12-31");
             Assert.Contains("Sales Lead", browser.Html);
@@ -138,7 +131,7 @@ namespace QuabeTo.Tests
         [Fact]
         public void GalveriaServiceLeadShowsItsRowsAndMarksTheAppointment()
         {
-            var browser = SignedIn("Dubai_Ser");
+            var browser = Browser.SignedIn(Db.User("Dubai_Ser"));
             int srNo = (int)Db.Scalar("insert into tbl_Appointment (Name, PhoneNumber, Plate, Service_Contract) values ('Service Lead', '0506', 'D 123', 'Gold') returning SrNo");
             browser.Get("Schedular/Galveria.aspx?SrNo=" + srNo + "&Entity=Service");
             Assert.Contains("D 123", browser.Html);
@@ -153,7 +146,7 @@ namespace QuabeTo.Tests
         [Fact]
         public void GalveriaRefusesTheSelectStatus()
         {
-            var browser = SignedIn("Dubai_Ser");
+            var browser = Browser.SignedIn(Db.User("Dubai_Ser"));
             int srNo = (int)Db.Scalar("insert into tbl_Appointment (Name) values ('No Status') returning SrNo");
             browser.Get("Schedular/Galveria.aspx?SrNo=" + srNo + "&Entity=Service");
             browser.Post("btnSave");
