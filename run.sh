@@ -36,7 +36,10 @@ psql_admin() {
 start_db() {
   version=$(ls /usr/lib/postgresql | sort -n | tail -n 1)
   pg_lsclusters -h | grep -q "^$version main" || pg_createcluster "$version" main >/dev/null
-  pg_ctlcluster "$version" main start 2>/dev/null || true
+  if ! pg_lsclusters -h | grep -q "^$version main [0-9]* online"; then
+    pg_ctlcluster "$version" main start
+    echo "$version" >"$RUN/postgres.started"
+  fi
   for _ in $(seq 30); do psql_admin -c "select 1" >/dev/null 2>&1 && break; sleep 1; done
   [ -n "$(psql_admin -c "select 1 from pg_roles where rolname='quabeto'")" ] ||
     psql_admin -c "create role quabeto login password 'quabeto'"
@@ -92,7 +95,8 @@ stop() {
   [ -f "$RUN/nginx.pid" ] && nginx -c "$RUN/nginx.conf" -s stop 2>/dev/null || true
   [ -f "$RUN/fastcgi.pid" ] && kill "$(cat "$RUN/fastcgi.pid")" 2>/dev/null || true
   [ -f "$RUN/sqlserver.pid" ] && kill "$(cat "$RUN/sqlserver.pid")" 2>/dev/null || true
-  rm -f "$RUN"/*.pid
+  [ -f "$RUN/postgres.started" ] && pg_ctlcluster "$(cat "$RUN/postgres.started")" main stop || true
+  rm -f "$RUN"/*.pid "$RUN/postgres.started"
 }
 
 case "${1:-}" in
