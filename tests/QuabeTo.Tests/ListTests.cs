@@ -131,7 +131,7 @@ namespace QuabeTo.Tests
             Assert.Equal("srno", workbook.Cells["A1"].value);
             Assert.True(workbook.Bordered);
             var nameCell = workbook.Cells.First(c => c.Value.value == name).Key;
-            string row = nameCell.TrimStart('A', 'B', 'C', 'D', 'E', 'F', 'G', 'H', 'I', 'J', 'K', 'L', 'M', 'N', 'O', 'P', 'Q', 'R', 'S', 'T', 'U', 'V', 'W', 'X', 'Y', 'Z');
+            string row = System.Text.RegularExpressions.Regex.Match(nameCell, @"\d+$").Value;
             var loaded = workbook.Cells.First(c => c.Key.EndsWith(row) && c.Value.format == "yyyy-mm-dd hh:mm:ss" && c.Value.value.Contains('.'));
             Assert.Equal(DateTime.Parse(Today + " 11:30"), DateTime.FromOADate(double.Parse(loaded.Value.value, System.Globalization.CultureInfo.InvariantCulture)));
         }
