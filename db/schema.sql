@@ -184,7 +184,7 @@ create function sp_Sechedular(Date varchar default null, Showroom varchar defaul
 returns setof tbl_Appointment
 language sql as $$
     select a.* from tbl_Appointment a
-    where a.App_Date = sp_Sechedular.Date::date and a.Showroom = sp_Sechedular.Showroom
+    where a.App_Date = nullif(sp_Sechedular.Date, '')::date and a.Showroom = sp_Sechedular.Showroom
     order by a.App_Time, a.SrNo
 $$;
 
@@ -283,7 +283,8 @@ create table tbl_AG_ClientData (
     UpdatedDate timestamp default now()
 );
 
--- A blank ID adds the client's answer on the lead; otherwise the answer of that ID is replaced.
+-- A blank ID replaces the answer the lead already has for that entity, or adds one when it has none;
+-- otherwise the answer of that ID is replaced.
 create procedure sp_AG_ClientInsert(DataSrNo varchar default null, Entity varchar default null,
     SubEntity varchar default null, ClientTeam varchar default null, ClientRemarks varchar default null,
     ClientStatus varchar default null, ID varchar default null)
@@ -291,6 +292,9 @@ language plpgsql as $$
 #variable_conflict use_variable
 begin
     if coalesce(ID, '') = '' then
+        select c.ID into ID from tbl_AG_ClientData c where c.DataSrNo = DataSrNo and c.Entity = Entity;
+    end if;
+    if ID is null then
         insert into tbl_AG_ClientData (DataSrNo, Entity, SubEntity, ClientTeam, ClientRemarks, ClientStatus)
         values (DataSrNo, Entity, SubEntity, ClientTeam, ClientRemarks, ClientStatus);
     else

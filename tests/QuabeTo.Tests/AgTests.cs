@@ -99,17 +99,24 @@ namespace QuabeTo.Tests
         }
 
         [Fact]
-        public void AgEntityStoresTheStatusChosen()
+        public void AgEntityStoresTheStatusChosenAndReplacesItOnTheNextSave()
         {
-            string agent = Db.User("Deira");
-            int srNo = (int)Db.Scalar("insert into tbl_AG_Services (Customer_Name, SubCategory) values ('Entity Lead', 'Car Wash') returning SrNo");
+            string agent = Db.User("Deira", "AGService_Deira"), name = Db.Unique("Entity");
+            int srNo = (int)Db.Scalar("insert into tbl_AG_Services (Customer_Name, SubCategory, Branch) values ($1, 'Car Wash', 'Deira') returning SrNo", name);
             var browser = Browser.SignedIn(agent);
             browser.Get("TelteVio/AG_Entity.aspx?SrNo=" + srNo);
-            Assert.Contains("Entity Lead", browser.Html);
+            Assert.Contains(name, browser.Html);
+            browser.Post("btnSave", ("ddlAGTeamStatus", "Contacted"), ("txtCallSummary", "no answer"));
+            browser.Get("TelteVio/AG_Entity.aspx?SrNo=" + srNo);
             browser.Post("btnSave", ("ddlAGTeamStatus", "Interested"), ("txtCallSummary", "wants a quote"));
             Assert.DoesNotContain("Error.", browser.Html);
             Assert.Equal("AG Car Service|Car Wash|" + agent + "|wants a quote|Interested",
-                Db.Scalar("select Entity || '|' || SubEntity || '|' || ClientTeam || '|' || ClientRemarks || '|' || ClientStatus from tbl_AG_ClientData where DataSrNo = $1", srNo.ToString()));
+                Db.Scalar("select string_agg(Entity || '|' || SubEntity || '|' || ClientTeam || '|' || ClientRemarks || '|' || ClientStatus, ',') from tbl_AG_ClientData where DataSrNo = $1", srNo.ToString()));
+
+            browser.Get("TelteVio/AG_LeadsList_TeamNew.aspx");
+            var rows = Regex.Matches(browser.Html, @"<tr>(?:(?!</tr>).)*" + name + ".*?</tr>", RegexOptions.Singleline);
+            Assert.Single(rows);
+            Assert.Contains("<td>Interested</td>", rows[0].Value);
         }
 
         [Fact]

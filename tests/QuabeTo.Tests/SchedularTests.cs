@@ -27,6 +27,8 @@ namespace QuabeTo.Tests
             Assert.Contains(name, browser.Html);
             Assert.DoesNotContain("Tomorrow", browser.Html);
             Assert.DoesNotContain("Elsewhere", browser.Html);
+            browser.Post("btndaterange", ("ddlShowroom", "Sharjah"), ("txtrangestart", ""));
+            Assert.DoesNotContain(name, browser.Html);
         }
 
         [Fact]
