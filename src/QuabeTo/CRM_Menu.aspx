@@ -4,9 +4,9 @@
 <head runat="server"><title>CRM Menu</title></head>
 <body>
     <form id="form1" runat="server">
-        <p>Account: <asp:Label ID="lblAccountCode" runat="server" /> Contact: <asp:Label ID="lblContact" runat="server" />
-            Skill: <asp:Label ID="lblSkill" runat="server" /> Language: <asp:Label ID="lblLang" runat="server" />
-            Agent: <asp:Label ID="lblAgent" runat="server" /> Call date: <asp:Label ID="lblCallDate" runat="server" />
+        <p>Account: <asp:Literal ID="lblAccountCode" runat="server" Mode="Encode" /> Contact: <asp:Literal ID="lblContact" runat="server" Mode="Encode" />
+            Skill: <asp:Literal ID="lblSkill" runat="server" Mode="Encode" /> Language: <asp:Label ID="lblLang" runat="server" />
+            Agent: <asp:Literal ID="lblAgent" runat="server" Mode="Encode" /> Call date: <asp:Label ID="lblCallDate" runat="server" />
             <asp:Label ID="lblSrNo" runat="server" /></p>
         <p>Name: <asp:TextBox ID="txtCustName" runat="server" />
             Disposition: <asp:DropDownList ID="ddlDisp" runat="server">

@@ -29,7 +29,7 @@ namespace QuabeTo
             {
                 if (Request.QueryString["Contact"] != null || !string.IsNullOrEmpty(Request.QueryString["Contact"]))
                 {
-                    lblAccountCode.Text = Request.QueryString["AccountCode"].ToString();
+                    lblAccountCode.Text = Request.QueryString["AccountCode"];
                     lblContact.Text = Request.QueryString["Contact"].ToString();
                     lblCallDate.Text = DateTime.Now.ToString();
                     if (Request.QueryString["Skill"] != null || !string.IsNullOrEmpty(Request.QueryString["Skill"]))
@@ -98,7 +98,7 @@ namespace QuabeTo
         {
             if (Request.QueryString["Contact"] != null || !string.IsNullOrEmpty(Request.QueryString["Contact"]))
             {
-                Response.Write("<script>window.open('TelteVio/AGServices.aspx?AccountCode=" + lblAccountCode.Text + "&AgentName=" + lblAgent.Text + "&Contact=" + lblContact.Text + "&CallSource=AG Car Service','_blank');</script>");
+                Response.Write("<script>window.open('TelteVio/AGServices.aspx?AccountCode=" + HttpUtility.UrlEncode(lblAccountCode.Text) + "&AgentName=" + HttpUtility.UrlEncode(lblAgent.Text) + "&Contact=" + HttpUtility.UrlEncode(lblContact.Text) + "&CallSource=AG Car Service','_blank');</script>");
             }
             else
             {
@@ -110,7 +110,7 @@ namespace QuabeTo
         {
             if (Request.QueryString["Contact"] != null || !string.IsNullOrEmpty(Request.QueryString["Contact"]))
             {
-                Response.Write("<script>window.open('TelteVio/AG_BuyingCars.aspx?AccountCode=" + lblAccountCode.Text + "&AgentName=" + lblAgent.Text + "&Contact=" + lblContact.Text + "&CallSource=AG Used Car','_blank');</script>");
+                Response.Write("<script>window.open('TelteVio/AG_BuyingCars.aspx?AccountCode=" + HttpUtility.UrlEncode(lblAccountCode.Text) + "&AgentName=" + HttpUtility.UrlEncode(lblAgent.Text) + "&Contact=" + HttpUtility.UrlEncode(lblContact.Text) + "&CallSource=AG Used Car','_blank');</script>");
             }
             else
             {
@@ -122,7 +122,7 @@ namespace QuabeTo
         {
             if (Request.QueryString["Contact"] != null || !string.IsNullOrEmpty(Request.QueryString["Contact"]))
             {
-                Response.Write("<script>window.open('TelteVio/AG_Dealership.aspx?AccountCode=" + lblAccountCode.Text + "&AgentName=" + lblAgent.Text + "&Contact=" + lblContact.Text + "&CallSource=AG Auto Dealership','_blank');</script>");
+                Response.Write("<script>window.open('TelteVio/AG_Dealership.aspx?AccountCode=" + HttpUtility.UrlEncode(lblAccountCode.Text) + "&AgentName=" + HttpUtility.UrlEncode(lblAgent.Text) + "&Contact=" + HttpUtility.UrlEncode(lblContact.Text) + "&CallSource=AG Auto Dealership','_blank');</script>");
             }
             else
             {
@@ -134,7 +134,7 @@ namespace QuabeTo
         {
             if (Request.QueryString["Contact"] != null || !string.IsNullOrEmpty(Request.QueryString["Contact"]))
             {
-                Response.Write("<script>window.open('TelteVio/AG_VehicleTesting.aspx?AccountCode=" + lblAccountCode.Text + "&AgentName=" + lblAgent.Text + "&Contact=" + lblContact.Text + "&CallSource=Vehicle Testing Center','_blank');</script>");
+                Response.Write("<script>window.open('TelteVio/AG_VehicleTesting.aspx?AccountCode=" + HttpUtility.UrlEncode(lblAccountCode.Text) + "&AgentName=" + HttpUtility.UrlEncode(lblAgent.Text) + "&Contact=" + HttpUtility.UrlEncode(lblContact.Text) + "&CallSource=Vehicle Testing Center','_blank');</script>");
             }
             else
             {
@@ -196,6 +196,8 @@ namespace QuabeTo
             }
             catch (Exception ex)
             {
+                conn.Close();
+                Response.Write("<script language='javascript'>window.alert('" + HttpUtility.JavaScriptStringEncode("Error. " + ex.Message) + "');</script>");
             }
         }
 
@@ -271,7 +273,8 @@ namespace QuabeTo
             }
             catch (Exception ex)
             {
-
+                conn.Close();
+                Response.Write("<script language='javascript'>window.alert('" + HttpUtility.JavaScriptStringEncode("Error. " + ex.Message) + "');</script>");
             }
         }
 
@@ -284,7 +287,7 @@ namespace QuabeTo
         {
             if (Request.QueryString["Contact"] != null || !string.IsNullOrEmpty(Request.QueryString["Contact"]))
             {
-                Response.Write("<script>window.open('Schedular/Ex_Entry.aspx?AccountCode=" + lblAccountCode.Text + "&AgentName=" + lblAgent.Text + "&Contact=" + lblContact.Text + "&CallSource=Ex_Sales','_blank');</script>");
+                Response.Write("<script>window.open('Schedular/Ex_Entry.aspx?AccountCode=" + HttpUtility.UrlEncode(lblAccountCode.Text) + "&AgentName=" + HttpUtility.UrlEncode(lblAgent.Text) + "&Contact=" + HttpUtility.UrlEncode(lblContact.Text) + "&CallSource=Ex_Sales','_blank');</script>");
             }
             else
             {
@@ -296,7 +299,7 @@ namespace QuabeTo
         {
             if (Request.QueryString["Contact"] != null || !string.IsNullOrEmpty(Request.QueryString["Contact"]))
             {
-                Response.Write("<script>window.open('Schedular/E_Appointment.aspx?AccountCode=" + lblAccountCode.Text + "&AgentName=" + lblAgent.Text + "&Contact=" + lblContact.Text + "&CallSource=Ex_Service','_blank');</script>");
+                Response.Write("<script>window.open('Schedular/E_Appointment.aspx?AccountCode=" + HttpUtility.UrlEncode(lblAccountCode.Text) + "&AgentName=" + HttpUtility.UrlEncode(lblAgent.Text) + "&Contact=" + HttpUtility.UrlEncode(lblContact.Text) + "&CallSource=Ex_Service','_blank');</script>");
             }
             else
             {
@@ -308,7 +311,7 @@ namespace QuabeTo
         {
             if (Request.QueryString["Contact"] != null || !string.IsNullOrEmpty(Request.QueryString["Contact"]))
             {
-                Response.Write("<script>window.open('TelteVio/AGComplaint.aspx?AccountCode=" + lblAccountCode.Text + "&AgentName=" + lblAgent.Text + "&Contact=" + lblContact.Text + "&CallSource=Complaint','_blank');</script>");
+                Response.Write("<script>window.open('TelteVio/AGComplaint.aspx?AccountCode=" + HttpUtility.UrlEncode(lblAccountCode.Text) + "&AgentName=" + HttpUtility.UrlEncode(lblAgent.Text) + "&Contact=" + HttpUtility.UrlEncode(lblContact.Text) + "&CallSource=Complaint','_blank');</script>");
             }
             else
             {
@@ -319,7 +322,7 @@ namespace QuabeTo
         {
             if (Request.QueryString["Contact"] != null || !string.IsNullOrEmpty(Request.QueryString["Contact"]))
             {
-                Response.Write("<script>window.open('TelteVio/AG_CSAT.aspx?AgentName=" + lblAgent.Text + "&Contact=" + lblContact.Text + "&CallSource=Ex_Service','_blank');</script>");
+                Response.Write("<script>window.open('TelteVio/AG_CSAT.aspx?AgentName=" + HttpUtility.UrlEncode(lblAgent.Text) + "&Contact=" + HttpUtility.UrlEncode(lblContact.Text) + "&CallSource=Ex_Service','_blank');</script>");
             }
             else
             {
@@ -341,7 +344,7 @@ namespace QuabeTo
         {
             if (Request.QueryString["Contact"] != null || !string.IsNullOrEmpty(Request.QueryString["Contact"]))
             {
-                Response.Write("<script>window.open('TelteVio/AG_AutoTrading.aspx?AccountCode=" + lblAccountCode.Text + "&AgentName=" + lblAgent.Text + "&Contact=" + lblContact.Text + "&CallSource=Vehicle Testing Center','_blank');</script>");
+                Response.Write("<script>window.open('TelteVio/AG_AutoTrading.aspx?AccountCode=" + HttpUtility.UrlEncode(lblAccountCode.Text) + "&AgentName=" + HttpUtility.UrlEncode(lblAgent.Text) + "&Contact=" + HttpUtility.UrlEncode(lblContact.Text) + "&CallSource=AG Auto Trading','_blank');</script>");
             }
             else
             {

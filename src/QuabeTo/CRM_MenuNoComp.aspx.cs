@@ -19,7 +19,7 @@ namespace QuabeTo
             {
                 if (Request.QueryString["Contact"] != null || !String.IsNullOrEmpty(Request.QueryString["Contact"]))
                 {
-                    lblAccountCode.Text = Request.QueryString["AccountCode"].ToString();
+                    lblAccountCode.Text = Request.QueryString["AccountCode"];
                     lblContact.Text = Request.QueryString["Contact"].ToString();
                     lblCallDate.Text = System.DateTime.Now.ToString();
 
@@ -79,7 +79,7 @@ namespace QuabeTo
         {
             if (Request.QueryString["Contact"] != null || !String.IsNullOrEmpty(Request.QueryString["Contact"]))
             {
-                Response.Write("<script>window.open('TelteVio/AGServices.aspx?AgentName=" + lblAgent.Text + "&Contact=" + lblContact.Text + "&CallSource=AG Car Service','_blank');</script>");
+                Response.Write("<script>window.open('TelteVio/AGServices.aspx?AgentName=" + HttpUtility.UrlEncode(lblAgent.Text) + "&Contact=" + HttpUtility.UrlEncode(lblContact.Text) + "&CallSource=AG Car Service','_blank');</script>");
             }
             else
             {
@@ -91,7 +91,7 @@ namespace QuabeTo
         {
             if (Request.QueryString["Contact"] != null || !String.IsNullOrEmpty(Request.QueryString["Contact"]))
             {
-                Response.Write("<script>window.open('TelteVio/AG_BuyingCars.aspx?AgentName=" + lblAgent.Text + "&Contact=" + lblContact.Text + "&CallSource=AG Used Car','_blank');</script>");
+                Response.Write("<script>window.open('TelteVio/AG_BuyingCars.aspx?AgentName=" + HttpUtility.UrlEncode(lblAgent.Text) + "&Contact=" + HttpUtility.UrlEncode(lblContact.Text) + "&CallSource=AG Used Car','_blank');</script>");
             }
             else
             {
@@ -103,7 +103,7 @@ namespace QuabeTo
         {
             if (Request.QueryString["Contact"] != null || !String.IsNullOrEmpty(Request.QueryString["Contact"]))
             {
-                Response.Write("<script>window.open('TelteVio/AG_Dealership.aspx?AgentName=" + lblAgent.Text + "&Contact=" + lblContact.Text + "&CallSource=AG Auto Dealership','_blank');</script>");
+                Response.Write("<script>window.open('TelteVio/AG_Dealership.aspx?AgentName=" + HttpUtility.UrlEncode(lblAgent.Text) + "&Contact=" + HttpUtility.UrlEncode(lblContact.Text) + "&CallSource=AG Auto Dealership','_blank');</script>");
             }
             else
             {
@@ -115,7 +115,7 @@ namespace QuabeTo
         {
             if (Request.QueryString["Contact"] != null || !String.IsNullOrEmpty(Request.QueryString["Contact"]))
             {
-                Response.Write("<script>window.open('TelteVio/AG_VehicleTesting.aspx?AgentName=" + lblAgent.Text + "&Contact=" + lblContact.Text + "&CallSource=Vehicle Testing Center','_blank');</script>");
+                Response.Write("<script>window.open('TelteVio/AG_VehicleTesting.aspx?AgentName=" + HttpUtility.UrlEncode(lblAgent.Text) + "&Contact=" + HttpUtility.UrlEncode(lblContact.Text) + "&CallSource=Vehicle Testing Center','_blank');</script>");
             }
             else
             {
@@ -173,6 +173,8 @@ namespace QuabeTo
             }
             catch (Exception ex)
             {
+                conn.Close();
+                Response.Write("<script language='javascript'>window.alert('" + HttpUtility.JavaScriptStringEncode("Error. " + ex.Message) + "');</script>");
             }
         }
 
@@ -240,6 +242,8 @@ namespace QuabeTo
             }
             catch (Exception ex)
             {
+                conn.Close();
+                Response.Write("<script language='javascript'>window.alert('" + HttpUtility.JavaScriptStringEncode("Error. " + ex.Message) + "');</script>");
             }
         }
 
@@ -252,7 +256,7 @@ namespace QuabeTo
         {
             if (Request.QueryString["Contact"] != null || !String.IsNullOrEmpty(Request.QueryString["Contact"]))
             {
-                Response.Write("<script>window.open('Schedular/Ex_Entry.aspx?AgentName=" + lblAgent.Text + "&Contact=" + lblContact.Text + "&CallSource=Ex_Sales','_blank');</script>");
+                Response.Write("<script>window.open('Schedular/Ex_Entry.aspx?AgentName=" + HttpUtility.UrlEncode(lblAgent.Text) + "&Contact=" + HttpUtility.UrlEncode(lblContact.Text) + "&CallSource=Ex_Sales','_blank');</script>");
             }
             else
             {
@@ -264,7 +268,7 @@ namespace QuabeTo
         {
             if (Request.QueryString["Contact"] != null || !String.IsNullOrEmpty(Request.QueryString["Contact"]))
             {
-                Response.Write("<script>window.open('Schedular/E_Appointment.aspx?AgentName=" + lblAgent.Text + "&Contact=" + lblContact.Text + "&CallSource=Ex_Service','_blank');</script>");
+                Response.Write("<script>window.open('Schedular/E_Appointment.aspx?AgentName=" + HttpUtility.UrlEncode(lblAgent.Text) + "&Contact=" + HttpUtility.UrlEncode(lblContact.Text) + "&CallSource=Ex_Service','_blank');</script>");
             }
             else
             {

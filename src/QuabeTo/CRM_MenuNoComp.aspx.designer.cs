@@ -12,13 +12,13 @@ namespace QuabeTo
 
         protected global::System.Web.UI.WebControls.ImageButton AGCarCare;
 
-        protected global::System.Web.UI.WebControls.Label lblAccountCode;
+        protected global::System.Web.UI.WebControls.Literal lblAccountCode;
 
-        protected global::System.Web.UI.WebControls.Label lblContact;
+        protected global::System.Web.UI.WebControls.Literal lblContact;
 
-        protected global::System.Web.UI.WebControls.Label lblSkill;
+        protected global::System.Web.UI.WebControls.Literal lblSkill;
 
-        protected global::System.Web.UI.WebControls.Label lblAgent;
+        protected global::System.Web.UI.WebControls.Literal lblAgent;
 
         protected global::System.Web.UI.WebControls.Label lblLang;
 

@@ -4,7 +4,7 @@
 <head runat="server"><title>CRM Menu</title></head>
 <body>
     <form id="form1" runat="server">
-        <p>Call: <asp:Label ID="lblsrno" runat="server" /> Contact: <asp:Label ID="lblContact" runat="server" /> Agent: <asp:Label ID="lblAgent" runat="server" /></p>
+        <p>Call: <asp:Label ID="lblsrno" runat="server" /> Contact: <asp:Label ID="lblContact" runat="server" /> Agent: <asp:Literal ID="lblAgent" runat="server" Mode="Encode" /></p>
         <asp:Button ID="btnMinor" runat="server" Text="Minor Service" OnClick="btnMinor_Click" />
         <asp:Button ID="btnCarWash" runat="server" Text="Car Wash" OnClick="btnCarWash_Click" />
         <asp:Button ID="btnMechanical" runat="server" Text="Mechanical" OnClick="btnMechanical_Click" />

@@ -54,7 +54,7 @@ namespace QuabeTo
         {
             if (Request.QueryString["Contact"] != null || !string.IsNullOrEmpty(Request.QueryString["Contact"]))
             {
-                Response.Write("<script>window.open('TelteVio/AGServices.aspx?AccountCode=" + lblsrno.Text + "&AgentName=" + lblAgent.Text + "&Contact=" + lblContact.Text + "&CallSource=Minor Service','_blank');</script>");
+                Response.Write("<script>window.open('TelteVio/AGServices.aspx?AccountCode=" + HttpUtility.UrlEncode(lblsrno.Text) + "&AgentName=" + HttpUtility.UrlEncode(lblAgent.Text) + "&Contact=" + HttpUtility.UrlEncode(lblContact.Text) + "&CallSource=Minor Service','_blank');</script>");
             }
             else
             {
@@ -66,7 +66,7 @@ namespace QuabeTo
         {
             if (Request.QueryString["Contact"] != null || !string.IsNullOrEmpty(Request.QueryString["Contact"]))
             {
-                Response.Write("<script>window.open('TelteVio/AGServices.aspx?AccountCode=" + lblsrno.Text + "&AgentName=" + lblAgent.Text + "&Contact=" + lblContact.Text + "&CallSource=Car Wash','_blank');</script>");
+                Response.Write("<script>window.open('TelteVio/AGServices.aspx?AccountCode=" + HttpUtility.UrlEncode(lblsrno.Text) + "&AgentName=" + HttpUtility.UrlEncode(lblAgent.Text) + "&Contact=" + HttpUtility.UrlEncode(lblContact.Text) + "&CallSource=Car Wash','_blank');</script>");
             }
             else
             {
@@ -78,7 +78,7 @@ namespace QuabeTo
         {
             if (Request.QueryString["Contact"] != null || !string.IsNullOrEmpty(Request.QueryString["Contact"]))
             {
-                Response.Write("<script>window.open('TelteVio/AGServices.aspx?AccountCode=" + lblsrno.Text + "&AgentName=" + lblAgent.Text + "&Contact=" + lblContact.Text + "&CallSource=Mechanical','_blank');</script>");
+                Response.Write("<script>window.open('TelteVio/AGServices.aspx?AccountCode=" + HttpUtility.UrlEncode(lblsrno.Text) + "&AgentName=" + HttpUtility.UrlEncode(lblAgent.Text) + "&Contact=" + HttpUtility.UrlEncode(lblContact.Text) + "&CallSource=Mechanical','_blank');</script>");
             }
             else
             {
@@ -90,7 +90,7 @@ namespace QuabeTo
         {
             if (Request.QueryString["Contact"] != null || !string.IsNullOrEmpty(Request.QueryString["Contact"]))
             {
-                Response.Write("<script>window.open('TelteVio/AGServices.aspx?AccountCode=" + lblsrno.Text + "&AgentName=" + lblAgent.Text + "&Contact=" + lblContact.Text + "&CallSource=Autobody','_blank');</script>");
+                Response.Write("<script>window.open('TelteVio/AGServices.aspx?AccountCode=" + HttpUtility.UrlEncode(lblsrno.Text) + "&AgentName=" + HttpUtility.UrlEncode(lblAgent.Text) + "&Contact=" + HttpUtility.UrlEncode(lblContact.Text) + "&CallSource=Autobody','_blank');</script>");
             }
             else
             {
@@ -102,7 +102,7 @@ namespace QuabeTo
         {
             if (Request.QueryString["Contact"] != null || !string.IsNullOrEmpty(Request.QueryString["Contact"]))
             {
-                Response.Write("<script>window.open('TelteVio/AGComplaint.aspx?AccountCode=" + lblsrno.Text + "&AgentName=" + lblAgent.Text + "&Contact=" + lblContact.Text + "&CallSource=Complaint','_blank');</script>");
+                Response.Write("<script>window.open('TelteVio/AGComplaint.aspx?AccountCode=" + HttpUtility.UrlEncode(lblsrno.Text) + "&AgentName=" + HttpUtility.UrlEncode(lblAgent.Text) + "&Contact=" + HttpUtility.UrlEncode(lblContact.Text) + "&CallSource=Complaint','_blank');</script>");
             }
             else
             {
@@ -114,7 +114,7 @@ namespace QuabeTo
         {
             if (Request.QueryString["Contact"] != null || !string.IsNullOrEmpty(Request.QueryString["Contact"]))
             {
-                Response.Write("<script>window.open('TelteVio/AG_CSAT.aspx?AccountCode=" + lblsrno.Text + "&AgentName=" + lblAgent.Text + "&Contact=" + lblContact.Text + "&CallSource=CSAT','_blank');</script>");
+                Response.Write("<script>window.open('TelteVio/AG_CSAT.aspx?AccountCode=" + HttpUtility.UrlEncode(lblsrno.Text) + "&AgentName=" + HttpUtility.UrlEncode(lblAgent.Text) + "&Contact=" + HttpUtility.UrlEncode(lblContact.Text) + "&CallSource=CSAT','_blank');</script>");
             }
             else
             {
@@ -126,7 +126,7 @@ namespace QuabeTo
         {
             if (Request.QueryString["Contact"] != null || !string.IsNullOrEmpty(Request.QueryString["Contact"]))
             {
-                Response.Write("<script>window.open('TelteVio/AG_BuyingCars.aspx?AccountCode=" + lblsrno.Text + "&AgentName=" + lblAgent.Text + "&Contact=" + lblContact.Text + "&CallSource=BuyingCars','_blank');</script>");
+                Response.Write("<script>window.open('TelteVio/AG_BuyingCars.aspx?AccountCode=" + HttpUtility.UrlEncode(lblsrno.Text) + "&AgentName=" + HttpUtility.UrlEncode(lblAgent.Text) + "&Contact=" + HttpUtility.UrlEncode(lblContact.Text) + "&CallSource=BuyingCars','_blank');</script>");
             }
             else
             {
@@ -138,7 +138,7 @@ namespace QuabeTo
         {
             if (Request.QueryString["Contact"] != null || !string.IsNullOrEmpty(Request.QueryString["Contact"]))
             {
-                Response.Write("<script>window.open('TelteVio/AG_SellingCars.aspx?AccountCode=" + lblsrno.Text + "&AgentName=" + lblAgent.Text + "&Contact=" + lblContact.Text + "&CallSource=SellingCars','_blank');</script>");
+                Response.Write("<script>window.open('TelteVio/AG_SellingCars.aspx?AccountCode=" + HttpUtility.UrlEncode(lblsrno.Text) + "&AgentName=" + HttpUtility.UrlEncode(lblAgent.Text) + "&Contact=" + HttpUtility.UrlEncode(lblContact.Text) + "&CallSource=SellingCars','_blank');</script>");
             }
             else
             {
@@ -150,7 +150,7 @@ namespace QuabeTo
         {
             if (Request.QueryString["Contact"] != null || !string.IsNullOrEmpty(Request.QueryString["Contact"]))
             {
-                Response.Write("<script>window.open('TelteVio/AGServices.aspx?AccountCode=" + lblsrno.Text + "&AgentName=" + lblAgent.Text + "&Contact=" + lblContact.Text + "&CallSource=AGCarCare','_blank');</script>");
+                Response.Write("<script>window.open('TelteVio/AGServices.aspx?AccountCode=" + HttpUtility.UrlEncode(lblsrno.Text) + "&AgentName=" + HttpUtility.UrlEncode(lblAgent.Text) + "&Contact=" + HttpUtility.UrlEncode(lblContact.Text) + "&CallSource=AGCarCare','_blank');</script>");
             }
             else
             {
@@ -162,7 +162,7 @@ namespace QuabeTo
         {
             if (Request.QueryString["Contact"] != null || !string.IsNullOrEmpty(Request.QueryString["Contact"]))
             {
-                Response.Write("<script>window.open('TelteVio/AGComplaint.aspx?AccountCode=" + lblsrno.Text + "&AgentName=" + lblAgent.Text + "&Contact=" + lblContact.Text + "&CallSource=ComplaintCare','_blank');</script>");
+                Response.Write("<script>window.open('TelteVio/AGComplaint.aspx?AccountCode=" + HttpUtility.UrlEncode(lblsrno.Text) + "&AgentName=" + HttpUtility.UrlEncode(lblAgent.Text) + "&Contact=" + HttpUtility.UrlEncode(lblContact.Text) + "&CallSource=ComplaintCare','_blank');</script>");
             }
             else
             {
@@ -174,7 +174,7 @@ namespace QuabeTo
         {
             if (Request.QueryString["Contact"] != null || !string.IsNullOrEmpty(Request.QueryString["Contact"]))
             {
-                Response.Write("<script>window.open('TelteVio/AG_CSAT.aspx?AccountCode=" + lblsrno.Text + "&AgentName=" + lblAgent.Text + "&Contact=" + lblContact.Text + "&CallSource=CSATCare','_blank');</script>");
+                Response.Write("<script>window.open('TelteVio/AG_CSAT.aspx?AccountCode=" + HttpUtility.UrlEncode(lblsrno.Text) + "&AgentName=" + HttpUtility.UrlEncode(lblAgent.Text) + "&Contact=" + HttpUtility.UrlEncode(lblContact.Text) + "&CallSource=CSATCare','_blank');</script>");
             }
             else
             {

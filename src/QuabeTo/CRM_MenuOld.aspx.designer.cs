@@ -8,7 +8,7 @@ namespace QuabeTo
 
         protected global::System.Web.UI.WebControls.Label lblContact;
 
-        protected global::System.Web.UI.WebControls.Label lblAgent;
+        protected global::System.Web.UI.WebControls.Literal lblAgent;
 
         protected global::System.Web.UI.WebControls.Button btnMinor;
 

@@ -47,6 +47,10 @@ namespace TelteVio
             {
 
             }
+            finally
+            {
+                conn.Close();
+            }
         }
 
         protected void dlImages_ItemCommand(object source, DataListCommandEventArgs e)
@@ -84,6 +88,7 @@ namespace TelteVio
                 SqlDataAdapter adp = new SqlDataAdapter(command);
                 DataTable dt = new DataTable();
                 adp.Fill(dt);
+                conn.Close();
                 if (dt.Rows.Count > 0)
                 {
                     Session["Campaign"] = dt.Rows[0]["Campaign"].ToString();

@@ -86,7 +86,7 @@ namespace QuabeTo
         {
             if (Request.QueryString["Contact"] != null || !string.IsNullOrEmpty(Request.QueryString["Contact"]))
             {
-                Response.Write("<script>window.open('TelteVio/AGServices.aspx?AgentName=" + Request.QueryString["AgentName"].ToString() + "&Contact=" + Request.QueryString["Contact"].ToString() + "&CallSource=Minor Service','_self');</script>");
+                Response.Write("<script>window.open('TelteVio/AGServices.aspx?AgentName=" + HttpUtility.UrlEncode(Request.QueryString["AgentName"]) + "&Contact=" + HttpUtility.UrlEncode(Request.QueryString["Contact"]) + "&CallSource=Minor Service','_self');</script>");
             }
             else
             {
@@ -98,7 +98,7 @@ namespace QuabeTo
         {
             if (Request.QueryString["Contact"] != null || !string.IsNullOrEmpty(Request.QueryString["Contact"]))
             {
-                Response.Write("<script>window.open('TelteVio/AGServices.aspx?AgentName=" + Request.QueryString["AgentName"] + "&Contact=" + Request.QueryString["Contact"].ToString() + "&CallSource=CarWash','_self');</script>");
+                Response.Write("<script>window.open('TelteVio/AGServices.aspx?AgentName=" + HttpUtility.UrlEncode(Request.QueryString["AgentName"]) + "&Contact=" + HttpUtility.UrlEncode(Request.QueryString["Contact"]) + "&CallSource=CarWash','_self');</script>");
             }
             else
             {
@@ -110,7 +110,7 @@ namespace QuabeTo
         {
             if (Request.QueryString["Contact"] != null || !string.IsNullOrEmpty(Request.QueryString["Contact"]))
             {
-                Response.Write("<script>window.open('TelteVio/AGServices.aspx?AgentName=" + Request.QueryString["AgentName"].ToString() + "&Contact=" + Request.QueryString["Contact"].ToString() + "&CallSource=AutoMechanical','_self');</script>");
+                Response.Write("<script>window.open('TelteVio/AGServices.aspx?AgentName=" + HttpUtility.UrlEncode(Request.QueryString["AgentName"]) + "&Contact=" + HttpUtility.UrlEncode(Request.QueryString["Contact"]) + "&CallSource=AutoMechanical','_self');</script>");
             }
             else
             {
@@ -122,7 +122,7 @@ namespace QuabeTo
         {
             if (Request.QueryString["Contact"] != null || !string.IsNullOrEmpty(Request.QueryString["Contact"]))
             {
-                Response.Write("<script>window.open('TelteVio/AGComplaint.aspx?AgentName=" + Request.QueryString["AgentName"].ToString() + "&Contact=" + Request.QueryString["Contact"].ToString() + "&CallSource=ServiceComplaint','_self');</script>");
+                Response.Write("<script>window.open('TelteVio/AGComplaint.aspx?AgentName=" + HttpUtility.UrlEncode(Request.QueryString["AgentName"]) + "&Contact=" + HttpUtility.UrlEncode(Request.QueryString["Contact"]) + "&CallSource=ServiceComplaint','_self');</script>");
             }
             else
             {
@@ -134,7 +134,7 @@ namespace QuabeTo
         {
             if (Request.QueryString["Contact"] != null || !string.IsNullOrEmpty(Request.QueryString["Contact"]))
             {
-                Response.Write("<script>window.open('TelteVio/AG_BuyingCars.aspx?AgentName=" + Request.QueryString["AgentName"].ToString() + "&Contact=" + Request.QueryString["Contact"].ToString() + "&CallSource=BuyingCars','_self');</script>");
+                Response.Write("<script>window.open('TelteVio/AG_BuyingCars.aspx?AgentName=" + HttpUtility.UrlEncode(Request.QueryString["AgentName"]) + "&Contact=" + HttpUtility.UrlEncode(Request.QueryString["Contact"]) + "&CallSource=BuyingCars','_self');</script>");
             }
             else
             {
@@ -146,11 +146,11 @@ namespace QuabeTo
         {
             if (Request.QueryString["Contact"] != null || !string.IsNullOrEmpty(Request.QueryString["Contact"]))
             {
-                Response.Write("<script>window.open('TelteVio/AG_SellingCars.aspx?AgentName=" + Request.QueryString["AgentName"].ToString() + "&Contact=" + Request.QueryString["Contact"].ToString() + "&CallSource=SellingCars','_self');</script>");
+                Response.Write("<script>window.open('TelteVio/AG_SellingCars.aspx?AgentName=" + HttpUtility.UrlEncode(Request.QueryString["AgentName"]) + "&Contact=" + HttpUtility.UrlEncode(Request.QueryString["Contact"]) + "&CallSource=SellingCars','_self');</script>");
             }
             else
             {
-                Response.Redirect("TelteVio/SearchBuySell.aspx?CallSource=BuyingCars");
+                Response.Redirect("TelteVio/SearchBuySell.aspx?CallSource=SellingCars");
             }
         }
 
@@ -158,7 +158,7 @@ namespace QuabeTo
         {
             if (Request.QueryString["Contact"] != null || !string.IsNullOrEmpty(Request.QueryString["Contact"]))
             {
-                Response.Write("<script>window.open('TelteVio/AGServices.aspx?AgentName=" + Request.QueryString["AgentName"] + "&Contact=" + Request.QueryString["Contact"] + "&CallSource=AGCarCare','_self');</script>");
+                Response.Write("<script>window.open('TelteVio/AGServices.aspx?AgentName=" + HttpUtility.UrlEncode(Request.QueryString["AgentName"]) + "&Contact=" + HttpUtility.UrlEncode(Request.QueryString["Contact"]) + "&CallSource=AGCarCare','_self');</script>");
             }
             else
             {
@@ -170,7 +170,7 @@ namespace QuabeTo
         {
             if (Request.QueryString["Contact"] != null || !string.IsNullOrEmpty(Request.QueryString["Contact"]))
             {
-                Response.Write("<script>window.open('TelteVio/AGComplaint.aspx?AgentName=" + Request.QueryString["AgentName"] + "&Contact=" + Request.QueryString["Contact"] + "&CallSource=CarCareComplaint','_self');</script>");
+                Response.Write("<script>window.open('TelteVio/AGComplaint.aspx?AgentName=" + HttpUtility.UrlEncode(Request.QueryString["AgentName"]) + "&Contact=" + HttpUtility.UrlEncode(Request.QueryString["Contact"]) + "&CallSource=CarCareComplaint','_self');</script>");
             }
             else
             {

@@ -76,6 +76,7 @@ namespace QuabeTo.Tests
         [InlineData("CRM_MenuNoComp.aspx", "Ex_Service", "/Schedular/Ex_ServiceList?CallSource=Ex_ServiceLeads")]
         [InlineData("CRM_MenuOld.aspx", "btnMinor", "/TelteVio/SearchServices.aspx?CallSource=Minor%20Service")]
         [InlineData("MenuCategory.aspx?CallSource=AGCarCare", "AGCareCare", "/TelteVio/SearchServices.aspx?CallSource=AGCarCare")]
+        [InlineData("MenuCategory.aspx?CallSource=AGUsedCars", "SellingCars", "/TelteVio/SearchBuySell.aspx?CallSource=SellingCars")]
         public void ButtonWithoutContactRedirectsToTheList(string page, string button, string target)
         {
             var browser = new Browser();
@@ -92,6 +93,45 @@ namespace QuabeTo.Tests
             browser.Post("Ex_Service");
             Assert.Contains("window.open('Schedular/E_Appointment.aspx?AccountCode=AC9&AgentName=", browser.Html);
             Assert.Contains("&Contact=0509&CallSource=Ex_Service','_blank')", browser.Html);
+        }
+
+        [Theory]
+        [InlineData("CRM_Menu.aspx?AccountCode=AC9&Skill=EN&", "Ex_Service")]
+        [InlineData("CRM_MenuNoComp.aspx?AccountCode=AC9&Skill=EN&", "Ex_Service")]
+        [InlineData("CRM_MenuOld.aspx?", "btnMinor")]
+        [InlineData("MenuCategory.aspx?CallSource=AGServices&", "MinorService")]
+        public void QueryValuesAreShownAndPassedOnEncoded(string page, string button)
+        {
+            var browser = new Browser();
+            browser.Get(page + "Contact=0509&AgentName=" + Uri.EscapeDataString("O'Brien & Co"));
+            Assert.DoesNotContain("O'Brien &", browser.Html);
+            browser.Post(button);
+            Assert.Contains("AgentName=O%27Brien+%26+Co&Contact=", browser.Html);
+        }
+
+        [Fact]
+        public void MenuWithoutAgentNameOpensTheEntryPageAndAutoTradingIsLoggedAsSuch()
+        {
+            var browser = new Browser();
+            browser.Get("MenuCategory.aspx?CallSource=AGUsedCars&Contact=0508");
+            browser.Post("BuyingCars");
+            Assert.Contains("AG_BuyingCars.aspx?AgentName=&Contact=0508&CallSource=BuyingCars", browser.Html);
+            browser.Get("CRM_Menu.aspx?AccountCode=AC9&Contact=0509&AgentName=" + Db.Unique("agent"));
+            browser.Post("AGAuto");
+            Assert.Contains("&CallSource=AG Auto Trading','_blank')", browser.Html);
+        }
+
+        [Theory]
+        [InlineData("CRM_Menu.aspx")]
+        [InlineData("CRM_MenuNoComp.aspx")]
+        public void FailedSaveIsShownAsAnError(string page)
+        {
+            string contact = Db.Unique("05");
+            var browser = new Browser();
+            browser.Get(page + "?AccountCode=AC7&Contact=" + contact + "&Skill=EN&AgentName=" + Db.Unique("agent"));
+            browser.Post("btnSave", ("txtCustName", new string('x', 250)));
+            Assert.Contains("window.alert('Error. ", browser.Html);
+            Assert.DoesNotContain("Data Submitted Successfully", browser.Html);
         }
 
         [Fact]
