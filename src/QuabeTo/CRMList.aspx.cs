@@ -24,13 +24,13 @@ namespace QuabeTo
             if (!IsPostBack)
             {
                 FillCampaign();
-                if ((Request.QueryString["Contact"] != null || !string.IsNullOrEmpty(Request.QueryString["Contact"])))
+                if ((Request.QueryString["Contact"] != null && !string.IsNullOrEmpty(Request.QueryString["Contact"])))
                 {
                     txtAccountCode.Text = "IN01222221234";
                     txtMobile.Text = "050000000";
                     txtSkill.Text = "AG";
                 }
-                if ((Request.QueryString["AgentName"] != null || !string.IsNullOrEmpty(Request.QueryString["AgentName"])))
+                if ((Request.QueryString["AgentName"] != null && !string.IsNullOrEmpty(Request.QueryString["AgentName"])))
                 {
                     txtAgent.Text = Request.QueryString["AgentName"];
                 }
@@ -57,7 +57,7 @@ namespace QuabeTo
             ddlCampaign.DataTextField = "Campaign";
             ddlCampaign.DataValueField = "ID";
             ddlCampaign.DataBind();
-            ddlCampaign.Items.Insert(0, "Select");
+            ddlCampaign.Items.Insert(0, new ListItem("Select", "0"));
         }
         public void FillSubCampaign()
         {
@@ -70,7 +70,7 @@ namespace QuabeTo
             ddlSubCamp.DataTextField = "SubCampaign";
             ddlSubCamp.DataValueField = "ID";
             ddlSubCamp.DataBind();
-            ddlSubCamp.Items.Insert(0, "Select");
+            ddlSubCamp.Items.Insert(0, new ListItem("Select", "0"));
         }
         public void FillServices()
         {
@@ -83,7 +83,7 @@ namespace QuabeTo
             ddlCallType.DataTextField = "Services";
             ddlCallType.DataValueField = "ID";
             ddlCallType.DataBind();
-            ddlCallType.Items.Insert(0, "Select");
+            ddlCallType.Items.Insert(0, new ListItem("Select", "0"));
         }
         protected void ddlCampaign_SelectedIndexChanged(object sender, EventArgs e)
         {
@@ -97,21 +97,21 @@ namespace QuabeTo
 
         protected void ddlCallType_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (ddlCampaign.SelectedItem.Text == "")
+            if (ddlCampaign.SelectedIndex == 0)
             {
                 mpPopup.Show();
                 lblMP.Text = "Please select Campaign";
                 ddlCampaign.Focus();
                 return;
             }
-            else if (ddlSubCamp.SelectedItem.Text == "")
+            else if (ddlSubCamp.SelectedIndex == 0)
             {
                 mpPopup.Show();
                 lblMP.Text = "Please select SubCampaign";
                 ddlSubCamp.Focus();
                 return;
             }
-            else if (ddlCallType.SelectedItem.Text == "")
+            else if (ddlCallType.SelectedIndex == 0)
             {
                 mpPopup.Show();
                 lblMP.Text = "Please select CallType";
@@ -153,6 +153,9 @@ namespace QuabeTo
                 }
                 catch (Exception ex)
                 {
+                    conn.Close();
+                    lblMP.Text = "Error. " + ex.Message;
+                    mpPopup.Show();
                 }
             }
         }

@@ -135,8 +135,8 @@ namespace TelteVio
                 lblerror.Text = "Wrong Credentials";
                 txtUserName.BorderColor = System.Drawing.Color.Red;
                 txtPassword.BorderColor = System.Drawing.Color.Red;
-                txtUserName.Attributes.Add("CssClass", " alert-validate");
-                txtPassword.Attributes.Add("CssClass", " alert-validate");
+                txtUserName.CssClass += " alert-validate";
+                txtPassword.CssClass += " alert-validate";
             }
         }
     }

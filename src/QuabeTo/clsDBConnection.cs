@@ -14,7 +14,7 @@ namespace QuabeTo
             get
             {
                 if (Con.State == ConnectionState.Open) Con.Close();
-                return Con;
+                return new SqlConnection(Con.ConnectionString);
             }
         }
     }

@@ -164,5 +164,29 @@ namespace QuabeTo.Tests
             Assert.Equal(camp + "|" + sub + "|" + service + "|IN01222221234|050000000|AG",
                 Db.Scalar("select Campaign || '|' || SubCampaign || '|' || CallType || '|' || AccountCode || '|' || Contact || '|' || Skill from tbl_CallData where AgentName = $1", agent));
         }
+
+        [Fact]
+        public void CrmListRefusesThePlaceholderAndShowsAFailedLog()
+        {
+            string agent = Db.User("Agent");
+            int campaignId = (int)Db.Scalar("insert into tbl_Campaign (Campaign) values ($1) returning ID", Db.Unique("Camp"));
+            int subId = (int)Db.Scalar("insert into tbl_SubCampaign (Camp_ID, SubCampaign) values ($1, 'Sub') returning ID", campaignId);
+            int serviceId = (int)Db.Scalar("insert into tbl_AGServiceMaster (SubCamp_ID, Services) values ($1, 'Svc') returning ID", subId);
+            var browser = Browser.SignedIn(agent);
+            browser.Get("CRMList.aspx");
+            browser.PostBack("ddlCampaign", "", ("ddlCampaign", campaignId.ToString()));
+            browser.PostBack("ddlSubCamp", "", ("ddlSubCamp", subId.ToString()));
+            browser.PostBack("ddlCampaign", "", ("ddlCampaign", "0"));
+            Assert.DoesNotContain(">Sub<", browser.Html);
+            browser.PostBack("ddlCallType", "", ("ddlCallType", serviceId.ToString()));
+            Assert.Contains("Please select Campaign", browser.Html);
+            Assert.Equal(0L, Db.Scalar("select count(*) from tbl_CallData where AgentName = $1", agent));
+
+            browser.PostBack("ddlCampaign", "", ("ddlCampaign", campaignId.ToString()));
+            browser.PostBack("ddlSubCamp", "", ("ddlSubCamp", subId.ToString()));
+            browser.PostBack("ddlCallType", "", ("ddlCallType", serviceId.ToString()), ("txtAccountCode", new string('1', 60)));
+            Assert.Contains("Error. ", browser.Html);
+            Assert.Equal(0L, Db.Scalar("select count(*) from tbl_CallData where AgentName = $1", agent));
+        }
     }
 }
