@@ -78,7 +78,7 @@ namespace QuabeTo.Tests
             foreach (var page in new[] { "Schedular/Ex_TeamServiceList.aspx", "Schedular/Ex_TeamServiceListNew.aspx" })
             {
                 browser.Get(page);
-                Assert.Contains(tag + " old", browser.Html);
+                Assert.Equal(!page.Contains("New"), browser.Html.Contains(tag + " old"));
                 browser.Post("btndaterange", ("txtrangestart", Today), ("txtrangeend", Today));
                 Assert.Contains(tag + " mine", browser.Html);
                 Assert.DoesNotContain(tag + " dubai", browser.Html);
@@ -103,7 +103,8 @@ namespace QuabeTo.Tests
             Assert.DoesNotContain(tag + " abudhabi", browser.Html);
 
             browser.Get("Schedular/Ex_TeamSalesListNew.aspx");
-            Assert.Contains(tag + " old", browser.Html);
+            Assert.DoesNotContain(tag + " old", browser.Html);
+            Assert.Contains(tag + " today", browser.Html);
             Assert.Contains("value=\"" + Today + "\"", browser.Html);
             browser.PostBack("lnkSrNo");
             Assert.Contains("window.open('Ex_Entry.aspx?srno=", browser.Html);

@@ -55,6 +55,7 @@ namespace QuabeTo.Tests
             string phone = Db.Unique("05"), name = Db.Unique("Buyer");
             Appointment(Db.Unique("View"), phone, "Dubai", day);
             Db.Execute("insert into tbl_SalesDetails (Name, PhoneNumber, Model, Nationality) values ($1, $2, 'Model X', 'Indian')", name, phone);
+            Db.Execute("insert into tbl_Nationality values ('IN', 'Indian') on conflict do nothing");
             var browser = Browser.SignedIn(Db.User("Ex_ServiceAdvisor"));
             browser.Get("Schedular/SchedularList.aspx");
             browser.Post("btndaterange", ("txtrangestart", day.ToString("yyyy-MM-dd")), ("ddlShowroom", "Dubai"));
@@ -62,18 +63,27 @@ namespace QuabeTo.Tests
             Assert.StartsWith("/Schedular/Sales.aspx?sn=" + phone + "&agent=", browser.Redirects[0]);
             Assert.Contains("value=\"" + name + "\"", browser.Html);
             Assert.Contains("value=\"Model X\"", browser.Html);
-            Assert.Contains(">Indian</option>", browser.Html);
+            Assert.Contains("selected=\"selected\" value=\"IN\">Indian</option>", browser.Html);
+            Assert.Contains(">Select</option>", browser.Html);
+
+            string agent = Db.Unique("agent");
+            browser = new Browser();
+            browser.Get("Schedular/SchedularList.aspx?AgentName=" + agent);
+            browser.Post("btndaterange", ("txtrangestart", day.ToString("yyyy-MM-dd")), ("ddlShowroom", "Dubai"));
+            browser.PostBack("lnkView");
+            Assert.StartsWith("/Schedular/Sales.aspx?sn=" + phone + "&agent=" + agent + "&RedirectUr=http%3a%2f%2f", browser.Redirects[0]);
         }
 
         [Fact]
         public void SalesWithContactSavesItsRecordAndGoesToSubmitForm()
         {
-            string phone = Db.Unique("05"), agent = Db.Unique("agent");
+            string phone = Db.Unique("05"), agent = Db.Unique("O'Brien & ");
             Db.Execute("insert into tbl_Nationality values ('IN', 'Indian') on conflict do nothing");
             int srNo = (int)Db.Scalar("insert into tbl_SalesDetails (Name, PhoneNumber) values ('Before', $1) returning SrNo", phone);
             var browser = new Browser();
-            browser.Get("Schedular/Sales.aspx?AgentName=" + agent + "&Contact=" + phone);
+            browser.Get("Schedular/Sales.aspx?AgentName=" + Uri.EscapeDataString(agent) + "&Contact=" + phone);
             Assert.Contains(">" + srNo + "<", browser.Html);
+            Assert.DoesNotContain("O'Brien &", browser.Html);
             Assert.Contains(">Indian</option>", browser.Html);
             browser.Post("btnSave", ("txtName", "After"), ("txtModel", "Patrol"), ("txtInvoiceDate", "2024-05-06"), ("ddlNationality", "IN"));
             Assert.Contains("window.location='SubmitForm.aspx'", browser.Html);
@@ -89,7 +99,7 @@ namespace QuabeTo.Tests
             browser.Get("Schedular/Sales.aspx");
             browser.Post("btnSave", ("txtName", name), ("txtMobile", "0509"));
             Assert.Contains("window.location='SchedularList.aspx?Agent=", browser.Html);
-            Assert.Equal(1L, Db.Scalar("select count(*) from tbl_SalesDetails where Name = $1 and PhoneNumber = '0509'", name));
+            Assert.Equal(1L, Db.Scalar("select count(*) from tbl_SalesDetails where Name = $1 and PhoneNumber = '0509' and Nationality is null", name));
         }
 
         [Fact]

@@ -74,7 +74,7 @@ namespace QuabeTo.TelteVio
                 }
             }
             catch (Exception ex)
-            { }
+            { lblMessage.Text = "Error. " + ex.Message; }
         }
     }
 }

@@ -97,7 +97,7 @@ namespace QuabeTo.TelteVio
                 }
             }
             catch (Exception ex)
-            { }
+            { lblMessage.Text = "Error. " + ex.Message; }
         }
         protected void btndaterange_Click(object sender, EventArgs e)
         {

@@ -28,12 +28,12 @@ namespace QuabeTo.TelteVio
                 if (!string.IsNullOrEmpty(Session["AgentName"] as string))
                 {
                     this.ViewState["AgentName"] = Session["AgentName"] as string;
-                    LoadData();
 
                     // Set the date range values in txtrangestart and txtrangeend.
                     DateTime currentDateTime = DateTime.UtcNow.Date;
                     txtrangestart.Text = currentDateTime.ToString("yyyy-MM-dd");
                     txtrangeend.Text = currentDateTime.ToString("yyyy-MM-dd");
+                    LoadData();
                 }
                 else
                 {
@@ -105,7 +105,7 @@ namespace QuabeTo.TelteVio
                 }
             }
             catch (Exception ex)
-            { }
+            { lblMessage.Text = "Error. " + ex.Message; }
         }
         protected void btndaterange_Click(object sender, EventArgs e)
         {

@@ -23,11 +23,11 @@ namespace QuabeTo.Schedular
                 if (!string.IsNullOrEmpty(Session["AgentName"] as string))
                 {
                     ViewState["AgentName"] = Session["AgentName"] as string;
-                    loadData();
 
                     DateTime today = DateTime.UtcNow.Date;
                     txtrangestart.Text = today.ToString("yyyy-MM-dd");
                     txtrangeend.Text = today.ToString("yyyy-MM-dd");
+                    loadData();
                 }
                 else
                 {

@@ -1,7 +1,7 @@
 <%@ Page Title="Sales" Language="C#" MasterPageFile="~/Site.Master" AutoEventWireup="true" CodeBehind="Sales.aspx.cs" Inherits="QuabeTo.Schedular.Sales" %>
 <asp:Content ID="BodyContent" ContentPlaceHolderID="MainContent" runat="server">
     <asp:ScriptManager ID="ScriptManager1" runat="server" />
-    <p>SrNo <asp:Label ID="lblsrno" runat="server" /> Agent <asp:Label ID="lblAgent" runat="server" /></p>
+    <p>SrNo <asp:Label ID="lblsrno" runat="server" /> Agent <asp:Literal ID="lblAgent" runat="server" Mode="Encode" /></p>
     <p>Nationality <asp:DropDownList ID="ddlNationality" runat="server" /></p>
     <p>Name <asp:TextBox ID="txtName" runat="server" /></p>
     <p>Mobile <asp:TextBox ID="txtMobile" runat="server" /></p>

@@ -125,6 +125,7 @@ namespace QuabeTo.Schedular
                     DataTable dt = new DataTable();
                     SqlDataAdapter adp = new SqlDataAdapter(cmd);
                     adp.Fill(dt);
+                    conn.Close();
                     if (dt.Rows.Count > 0)
                     {
                         foreach (DataRow dr in dt.Rows)
@@ -149,7 +150,7 @@ namespace QuabeTo.Schedular
                                 txtAge.Text = dr["Age"].ToString();
                                 if (!string.IsNullOrEmpty(dr["Nationality"].ToString()))
                                 {
-                                    ddlNationality.SelectedItem.Text = dr["Nationality"].ToString();
+                                    ddlNationality.SelectedIndex = ddlNationality.Items.IndexOf(ddlNationality.Items.FindByText(dr["Nationality"].ToString()));
                                 }
                                 else
                                 {
@@ -208,7 +209,7 @@ namespace QuabeTo.Schedular
                             cmd.Parameters.Add("@Age", SqlDbType.VarChar).Value = System.DBNull.Value;
                         }                     
                          
-                        if (!string.IsNullOrEmpty(ddlNationality.SelectedItem.Text))
+                        if (ddlNationality.SelectedIndex > 0)
                         {
                             cmd.Parameters.Add("@Nationality", SqlDbType.VarChar).Value = ddlNationality.SelectedItem.Text;
                         }
@@ -486,12 +487,12 @@ namespace QuabeTo.Schedular
                         }
                         else if (previousurl != null)
                         {
-                            string url2 = "SchedularList.aspx?Agent=" + Session["AgentName"].ToString();
+                            string url2 = "SchedularList.aspx?Agent=" + HttpUtility.UrlEncode(Session["AgentName"].ToString());
                             Response.Write("<script language='javascript'>window.alert('Data Submitted Successfully');window.location='" + url2 + "';</script>");
                         }
                         else
                         {
-                            string url2 = "SchedularList.aspx?Agent=" + Session["AgentName"].ToString();
+                            string url2 = "SchedularList.aspx?Agent=" + HttpUtility.UrlEncode(Session["AgentName"].ToString());
                             Response.Write("<script language='javascript'>window.alert('Data Submitted Successfully');window.location='" + url2 + "';</script>");
                         }
                     }
@@ -499,6 +500,7 @@ namespace QuabeTo.Schedular
                 }
                 catch (Exception ex)
                 {
+                conn.Close();
                 lblMP.Text = "Error. " + ex.Message;
                 mpPopup.Show();
             }

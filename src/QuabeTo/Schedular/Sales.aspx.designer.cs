@@ -4,7 +4,7 @@ namespace QuabeTo.Schedular
     {
         protected global::System.Web.UI.ScriptManager ScriptManager1;
         protected global::System.Web.UI.WebControls.Label lblsrno;
-        protected global::System.Web.UI.WebControls.Label lblAgent;
+        protected global::System.Web.UI.WebControls.Literal lblAgent;
         protected global::System.Web.UI.WebControls.TextBox txtPlate;
         protected global::System.Web.UI.WebControls.TextBox txtMonthNo;
         protected global::System.Web.UI.WebControls.TextBox txtMonthName;

@@ -74,7 +74,7 @@ namespace QuabeTo.Schedular
                 }
                 catch (Exception exp)
                 {
-
+                    lblMessage.Text = "Error. " + exp.Message;
                 }
                 finally
                 {
@@ -93,7 +93,7 @@ namespace QuabeTo.Schedular
                 }
                 else
                 {
-                    str = "SELECT * FROM vw_ComplaintCounts where AGENT_NAME =@Agent and dataloaddate between cast(@StartDate as date) ";
+                    str = "SELECT * FROM vw_ComplaintCounts where AGENT_NAME =@Agent and dataloaddate between cast(@StartDate as date) and cast(@StartDate as date) ";
 
                 }
                 OpenConection();
@@ -111,7 +111,7 @@ namespace QuabeTo.Schedular
             }
             catch (Exception exp)
             {
-
+                lblMessage.Text = "Error. " + exp.Message;
             }
             finally
             {
@@ -122,17 +122,17 @@ namespace QuabeTo.Schedular
         {
             if (e.CommandName == "srno")
             {
-                string url = Request.UrlReferrer.ToString();
+                string url = Convert.ToString(Request.UrlReferrer);
                 LinkButton gvcmd = (LinkButton)e.CommandSource;
                 string SrNo = gvcmd.CommandArgument;
-                Response.Redirect("SchedularList.aspx?sn=" + SrNo + "&RedirectUr=" + url.Replace("Agent", "a"));
+                Response.Redirect("SchedularList.aspx?sn=" + SrNo + "&RedirectUr=" + HttpUtility.UrlEncode(url.Replace("Agent", "a")));
             }
             if (e.CommandName == "View")
             {
-                string url = Request.UrlReferrer.ToString();
+                string url = Convert.ToString(Request.UrlReferrer);
                 LinkButton gvcmd = (LinkButton)e.CommandSource;
                 string SrNo = gvcmd.CommandArgument;
-                Response.Redirect("Sales.aspx?sn=" + SrNo + "&agent=" + Session["AgentName"].ToString() + "&RedirectUr=" + url.Replace("Agent", "a"));
+                Response.Redirect("Sales.aspx?sn=" + SrNo + "&agent=" + HttpUtility.UrlEncode(Convert.ToString(ViewState["agent"])) + "&RedirectUr=" + HttpUtility.UrlEncode(url.Replace("Agent", "a")));
             }
         }
 
