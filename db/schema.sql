@@ -405,7 +405,7 @@ create table tbl_AG_Services (
 
 create table tbl_AG_BuyingCars (
     SrNo serial primary key, Agent_Name varchar(100), Customer_Name varchar(200), Contact_Number varchar(50),
-    email varchar(200), Contact_Other varchar(50), Language varchar(50), Vehicle_Make varchar(100),
+    email varchar(200), Contact_Other varchar(50), Language varchar(50), Vehicle_Make varchar(100), Vehicle_Model varchar(100),
     Model_Year varchar(10), Call_Type varchar(100), Lead_Channel varchar(100), CallStatus varchar(100),
     Preferred_Date_Time varchar(50), Branch varchar(100), AG_Entity varchar(100) default 'AG Used Car',
     Campaign_Type varchar(100), Call_Remarks varchar(1000), LeadType varchar(50), Vehicle_Specs varchar(100),

@@ -14,6 +14,7 @@ namespace QuabeTo.Tests
         [Theory]
         [InlineData("?Contact=0501&CallSource=Complaint", null, "ag_newservice ag_newused ag_newvtc ag_newdeal ag_newauto ag_log")]
         [InlineData("?Contact=0501&CallSource=AGServices", null, "headerimg ag_list ag_service ag_newservice ag_newused ag_newvtc ag_newdeal ag_newauto ag_log")]
+        [InlineData("?Contact=0501", null, "headerimg ag_list ag_service ag_newservice ag_newused ag_newvtc ag_newdeal ag_newauto ag_log")]
         [InlineData("", "Agent", "headerimg ag_list Outbound ag_service schedular ag_newservice ag_newused ag_newvtc ag_newdeal ag_newauto ag_login ag_log")]
         [InlineData("", "Deira", "headerimg ag_newvtc ag_log")]
         [InlineData("", null, "headerimg ag_newvtc ag_log")]
@@ -87,6 +88,16 @@ namespace QuabeTo.Tests
         }
 
         [Fact]
+        public void AutoTradingTeamSeesItsTradingLeads()
+        {
+            string name = Db.Unique("Trade");
+            Db.Execute("insert into tbl_AG_Autodealership (Customer_Name, AG_Entity, TradingType, Branch) values ($1, 'Auto Trading', 'Parts Trading', 'Parts')", name);
+            var browser = Browser.SignedIn(Db.User("Parts", "AG Auto Trading"));
+            browser.Get("TelteVio/AG_LeadsList_TeamNew.aspx");
+            Assert.Contains(name, browser.Html);
+        }
+
+        [Fact]
         public void LeadRefusesTheSelectStatus()
         {
             int srNo = (int)Db.Scalar("insert into tbl_AG_Services (Customer_Name) values ('No Status') returning SrNo");
@@ -102,11 +113,13 @@ namespace QuabeTo.Tests
         public void AgEntityStoresTheStatusChosenAndReplacesItOnTheNextSave()
         {
             string agent = Db.User("Deira", "AGService_Deira"), name = Db.Unique("Entity");
-            int srNo = (int)Db.Scalar("insert into tbl_AG_Services (Customer_Name, SubCategory, Branch) values ($1, 'Car Wash', 'Deira') returning SrNo", name);
+            int srNo = (int)Db.Scalar("insert into tbl_AG_Services (Customer_Name, SubCategory, Branch, Vehicle_Make, Vehicle_Model) values ($1, 'Car Wash', 'Deira', 'Nissan', 'Patrol') returning SrNo", name);
             var browser = Browser.SignedIn(agent);
             browser.Get("TelteVio/AG_Entity.aspx?SrNo=" + srNo);
             Assert.Contains(name, browser.Html);
+            Assert.Contains(">Patrol<", browser.Html);
             browser.Post("btnSave", ("ddlAGTeamStatus", "Contacted"), ("txtCallSummary", "no answer"));
+            Assert.Contains("window.location='../Schedular/SchedularList.aspx?Agent=" + agent + "'", browser.Html);
             browser.Get("TelteVio/AG_Entity.aspx?SrNo=" + srNo);
             browser.Post("btnSave", ("ddlAGTeamStatus", "Interested"), ("txtCallSummary", "wants a quote"));
             Assert.DoesNotContain("Error.", browser.Html);
@@ -128,7 +141,13 @@ namespace QuabeTo.Tests
             Db.Execute("insert into tbl_Exceed_Services (Customer_Name, Agent_Name, DataLoadDate) values ($1, $2, '2024-02-02')", name + " range", agent);
             var browser = Browser.SignedIn(agent);
             browser.Get("TelteVio/Ex_OutboundList.aspx");
+            Db.Execute("insert into EX_SALESDetails (Customer_Name, agent_name, CallStatus) values ('Follow Lead', $1, '1'), ('Visit Lead', $1, '3')", agent);
             Assert.Contains("<td>" + agent + "</td><td>1</td><td>0</td><td>0</td>", browser.Html);
+            browser.PostBack("lnkFollowups");
+            Assert.Contains("Follow Lead", browser.Html);
+            Assert.DoesNotContain(name, browser.Html);
+            browser.PostBack("lnkAppointments");
+            Assert.Contains("Visit Lead", browser.Html);
             browser.PostBack("lnkNewLead");
             Assert.Contains(name, browser.Html);
             Assert.DoesNotContain("Other Agent Lead", browser.Html);
@@ -156,6 +175,9 @@ namespace QuabeTo.Tests
             browser.Get("TelteVio/SearchServices.aspx");
             browser.PostBack("ddlSections", "", ("ddlSections", section.ToString()));
             Assert.Contains(">Minor Service<", browser.Html);
+            browser.PostBack("ddlSections", "", ("ddlSections", "0"));
+            Assert.DoesNotContain(">Minor Service<", browser.Html);
+            browser.PostBack("ddlSections", "", ("ddlSections", section.ToString()));
             browser.Post("btnSubmit", ("rdlCheck", "PlateNumber"), ("txtSearchh", plate), ("ddlSubCategory", "Minor Service"));
             Assert.Contains("Plate Lead", browser.Html);
             Assert.DoesNotContain("Other Plate", browser.Html);
@@ -191,6 +213,7 @@ namespace QuabeTo.Tests
             Assert.Contains("Calendar Lead", browser.Html);
             Assert.Contains("MainContent_gvPivot", browser.Html);
             Assert.Contains("<th scope=\"col\">sharjah</th>", browser.Html);
+            Assert.Contains("title=\"10:00\"", browser.Html);
 
             browser.PostBack("Calendar1", ((int)(empty - new DateTime(2000, 1, 1)).TotalDays).ToString());
             Assert.DoesNotContain("MainContent_gvPivot", browser.Html);

@@ -25,11 +25,11 @@ namespace QuabeTo.TelteVio
                 {
                     filldata();
                 }
-               else if (Entity.Value == "AG Used Car" && Session["LoginType"].ToString() == "Buyer_Executive")
+               else if (Entity.Value == "AG Used Car" && Convert.ToString(Session["LoginType"]) == "Buyer_Executive")
                 {
                     filldata_Buying();
                 }
-               else  if (Entity.Value == "AG Used Car" && Session["LoginType"].ToString() == "Sales_Executive")
+               else  if (Entity.Value == "AG Used Car" && Convert.ToString(Session["LoginType"]) == "Sales_Executive")
                 {
                     filldata_Selling();
                 }
@@ -65,6 +65,7 @@ namespace QuabeTo.TelteVio
             da_SF.SelectCommand.Parameters.AddWithValue("@SrNo", Request.QueryString["SrNo"].ToString());
             DataTable dt_SF = new DataTable();
             da_SF.Fill(dt_SF);
+            conn.Close();
 
             if (dt_SF.Rows.Count > 0)
             {
@@ -87,8 +88,8 @@ namespace QuabeTo.TelteVio
                 lblEamail.Text = dt_SF.Rows[0]["email"].ToString();
                 lblAltContact.Text = dt_SF.Rows[0]["Contact_Other"].ToString();
                 lblLang.Text = dt_SF.Rows[0]["Language"].ToString();
-                lblMake.Text = dt_SF.Rows[0]["Vehicle_Model"].ToString();
-                lblModel.Text = dt_SF.Rows[0]["Vehicle_Make"].ToString();
+                lblMake.Text = dt_SF.Rows[0]["Vehicle_Make"].ToString();
+                lblModel.Text = dt_SF.Rows[0]["Vehicle_Model"].ToString();
                 lblYear.Text = dt_SF.Rows[0]["Model_Year"].ToString();
                 lblPlate.Text = dt_SF.Rows[0]["Plate_Number"].ToString();
                 lblCallType.Text = dt_SF.Rows[0]["Call_Type"].ToString();
@@ -121,6 +122,7 @@ namespace QuabeTo.TelteVio
             da_SF.SelectCommand.Parameters.AddWithValue("@SrNo", Request.QueryString["SrNo"].ToString());
             DataTable dt_SF = new DataTable();
             da_SF.Fill(dt_SF);
+            conn.Close();
 
             if (dt_SF.Rows.Count > 0)
             {
@@ -144,7 +146,7 @@ namespace QuabeTo.TelteVio
                 lblAltContact.Text = dt_SF.Rows[0]["Contact_Other"].ToString();
                 lblLang.Text = dt_SF.Rows[0]["Language"].ToString();
                 lblMake.Text = dt_SF.Rows[0]["Vehicle_Make"].ToString();
-                lblModel.Text = dt_SF.Rows[0]["Vehicle_Make"].ToString();
+                lblModel.Text = dt_SF.Rows[0]["Vehicle_Model"].ToString();
                 lblYear.Text = dt_SF.Rows[0]["Model_Year"].ToString();
                 lblCallType.Text = dt_SF.Rows[0]["Call_Type"].ToString();
                 lblLeadChannel.Text = dt_SF.Rows[0]["Lead_Channel"].ToString();
@@ -176,6 +178,7 @@ namespace QuabeTo.TelteVio
             da_SF.SelectCommand.Parameters.AddWithValue("@SrNo", Request.QueryString["SrNo"].ToString());
             DataTable dt_SF = new DataTable();
             da_SF.Fill(dt_SF);
+            conn.Close();
 
             if (dt_SF.Rows.Count > 0)
             {
@@ -199,7 +202,7 @@ namespace QuabeTo.TelteVio
                 lblAltContact.Text = dt_SF.Rows[0]["Contact_Other"].ToString();
                 lblLang.Text = dt_SF.Rows[0]["Language"].ToString();
                 lblMake.Text = dt_SF.Rows[0]["Vehicle_Make"].ToString();
-                lblModel.Text = dt_SF.Rows[0]["Vehicle_Make"].ToString();
+                lblModel.Text = dt_SF.Rows[0]["Vehicle_Model"].ToString();
                 lblYear.Text = dt_SF.Rows[0]["Model_Year"].ToString();
                 lblCallType.Text = dt_SF.Rows[0]["Call_Type"].ToString();
                 lblLeadChannel.Text = dt_SF.Rows[0]["Lead_Channel"].ToString();
@@ -229,6 +232,7 @@ namespace QuabeTo.TelteVio
             da_SF.SelectCommand.Parameters.AddWithValue("@SrNo", Request.QueryString["SrNo"].ToString());
             DataTable dt_SF = new DataTable();
             da_SF.Fill(dt_SF);
+            conn.Close();
 
             if (dt_SF.Rows.Count > 0)
             {
@@ -279,6 +283,7 @@ namespace QuabeTo.TelteVio
             da_SF.SelectCommand.Parameters.AddWithValue("@SrNo", Request.QueryString["SrNo"].ToString());
             DataTable dt_SF = new DataTable();
             da_SF.Fill(dt_SF);
+            conn.Close();
 
             if (dt_SF.Rows.Count > 0)
             {
@@ -329,6 +334,7 @@ namespace QuabeTo.TelteVio
             da_SF.SelectCommand.Parameters.AddWithValue("@SrNo", Request.QueryString["SrNo"].ToString());
             DataTable dt_SF = new DataTable();
             da_SF.Fill(dt_SF);
+            conn.Close();
 
             if (dt_SF.Rows.Count > 0)
             {
@@ -436,6 +442,7 @@ namespace QuabeTo.TelteVio
             }
             catch (Exception ex)
             {
+                conn.Close();
                 lblMP.Text = "Error. " + ex.Message;
                 mpPopup.Show();
                 

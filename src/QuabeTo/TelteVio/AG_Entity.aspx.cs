@@ -16,6 +16,7 @@ namespace QuabeTo.TelteVio
         public string agent = "";
         protected void Page_Load(object sender, EventArgs e)
         {
+            previousurl = Request.QueryString["RedirectUr"];
             if (!Page.IsPostBack)
             {
                 filldata();
@@ -39,6 +40,7 @@ namespace QuabeTo.TelteVio
             DataTable dt = new DataTable();
 
             da.Fill(dt);
+            conn.Close();
 
             if (dt.Rows.Count > 0)
             {
@@ -50,7 +52,7 @@ namespace QuabeTo.TelteVio
                 lblAltContact.Text = dt.Rows[0]["Contact_Other"].ToString();
                 lblLang.Text = dt.Rows[0]["Language"].ToString();
                 lblMake.Text = dt.Rows[0]["Vehicle_Make"].ToString();
-                lblModel.Text = dt.Rows[0]["Vehicle_Make"].ToString();
+                lblModel.Text = dt.Rows[0]["Vehicle_Model"].ToString();
                 lblYear.Text = dt.Rows[0]["Model_Year"].ToString();
                 lblPlate.Text = dt.Rows[0]["Plate_Number"].ToString();
                 lblCallType.Text = dt.Rows[0]["Call_Type"].ToString();
@@ -94,6 +96,7 @@ namespace QuabeTo.TelteVio
                     cmd.Parameters.Add("@ClientRemarks", SqlDbType.VarChar).Value = txtCallSummary.Text;
                     cmd.Parameters.Add("@ClientStatus", SqlDbType.VarChar).Value = ddlAGTeamStatus.SelectedItem.Text;
                     cmd.ExecuteNonQuery();
+                    conn.Close();
                 }
                 if (i == 0)
                 {
@@ -140,7 +143,7 @@ namespace QuabeTo.TelteVio
                                 ScriptManager.RegisterStartupScript(this.Page, typeof(System.Web.UI.Page), "OpenWindow", "window.location.href='" + target + "';", true);                            }
                             else {
 
-                                string target = "SchedularList.aspx?Agent=" + Session["AgentName"].ToString();
+                                string target = "../Schedular/SchedularList.aspx?Agent=" + HttpUtility.UrlEncode(Session["AgentName"].ToString());
                                 Response.Write("<script language='javascript'>window.alert('Data Submitted Successfully');window.location='" + target + "';</script>");                            
                             }
 
@@ -155,6 +158,7 @@ namespace QuabeTo.TelteVio
             }
             catch (Exception ex)
             {
+                conn.Close();
                 lblMP.Text = "Error. " + ex.Message;
                 mpPopup.Show();
                

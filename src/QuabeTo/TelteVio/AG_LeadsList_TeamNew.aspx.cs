@@ -28,7 +28,7 @@ namespace QuabeTo.TelteVio
                     callsource = Session["Entity"].ToString();
                     if(callsource == "AG Auto Trading")
                     {
-                        txtEntity.Text = "AG Auto Trading";
+                        txtEntity.Text = "Auto Trading";
                     }
                     else
                     {
@@ -83,7 +83,7 @@ namespace QuabeTo.TelteVio
         {
             if (e.CommandName == "srno")
             {
-                string consp1 = ((Request.UrlReferrer).ToString());
+                string consp1 = Convert.ToString(Request.UrlReferrer);
                 LinkButton lnkbtnresult = (LinkButton)e.CommandSource;
                 string empid = lnkbtnresult.CommandArgument;
                 Response.Write("<script>window.open('" + HttpUtility.JavaScriptStringEncode("AGServices.aspx?srno=" + Uri.EscapeDataString(empid) + "&CallSource=" + Uri.EscapeDataString(txtEntity.Text)) + "','_blank');</script>");
@@ -220,6 +220,7 @@ namespace QuabeTo.TelteVio
                 }
                 catch (Exception ex)
                 {
+                    lblMessage.Text = "Error. " + ex.Message;
                 }
             }
         }
@@ -235,7 +236,7 @@ namespace QuabeTo.TelteVio
         {
             if (e.CommandName == "srno")
             {
-                string consp1 = ((Request.UrlReferrer).ToString());
+                string consp1 = Convert.ToString(Request.UrlReferrer);
                 LinkButton lnkbtnresult = (LinkButton)e.CommandSource;
                 string empid = lnkbtnresult.CommandArgument;
                 Response.Write("<script>window.open('" + HttpUtility.JavaScriptStringEncode("AG_Dealership.aspx?srno=" + Uri.EscapeDataString(empid) + "&CallSource=" + Uri.EscapeDataString(txtEntity.Text)) + "','_blank');</script>");
@@ -246,7 +247,7 @@ namespace QuabeTo.TelteVio
         {
             if (e.CommandName == "srno")
             {
-                string consp1 = ((Request.UrlReferrer).ToString());
+                string consp1 = Convert.ToString(Request.UrlReferrer);
                 LinkButton lnkbtnresult = (LinkButton)e.CommandSource;
                 string empid = lnkbtnresult.CommandArgument;
                 Response.Write("<script>window.open('" + HttpUtility.JavaScriptStringEncode("AG_VehicleTesting.aspx?srno=" + Uri.EscapeDataString(empid) + "&CallSource=" + Uri.EscapeDataString(txtEntity.Text)) + "','_blank');</script>");
@@ -257,7 +258,7 @@ namespace QuabeTo.TelteVio
         {
             if (e.CommandName == "srno")
             {
-                string consp1 = ((Request.UrlReferrer).ToString());
+                string consp1 = Convert.ToString(Request.UrlReferrer);
                 LinkButton lnkbtnresult = (LinkButton)e.CommandSource;
                 string empid = lnkbtnresult.CommandArgument;
                 Response.Write("<script>window.open('" + HttpUtility.JavaScriptStringEncode("AG_BuyingCars.aspx?srno=" + Uri.EscapeDataString(empid) + "&CallSource=" + Uri.EscapeDataString(txtEntity.Text) + "&Type=" + Uri.EscapeDataString(ddlSub.SelectedItem.Text)) + "','_blank');</script>");
@@ -268,7 +269,7 @@ namespace QuabeTo.TelteVio
         {
             if (e.CommandName == "srno")
             {
-                string consp1 = ((Request.UrlReferrer).ToString());
+                string consp1 = Convert.ToString(Request.UrlReferrer);
                 LinkButton lnkbtnresult = (LinkButton)e.CommandSource;
                 string empid = lnkbtnresult.CommandArgument;
                 Response.Write("<script>window.open('" + HttpUtility.JavaScriptStringEncode("AG_AutoTrading.aspx?srno=" + Uri.EscapeDataString(empid) + "&CallSource=" + Uri.EscapeDataString(txtEntity.Text)) + "','_blank');</script>");

@@ -56,7 +56,7 @@ namespace QuabeTo.TelteVio
             }
             catch(Exception ex)
             {
-
+                lblMessage.Text = "Error. " + ex.Message;
             }
         }
 
@@ -101,7 +101,7 @@ namespace QuabeTo.TelteVio
                 Session["OutboundSource"] = srnumber1;
                 string agentname = gr.Cells[2].Text;
                 SqlCommand cmd = new SqlCommand();
-                string strSearch = " select  SrNo,Customer_Name,Type,Contact_Number,agent_name,Lead_Channel,CallStatus,'' as DataLoadDate from EX_SALESDetails  where [CallStatus] =1  and agent_name=@AgentName";
+                string strSearch = " select  SrNo,Customer_Name,Type,Contact_Number,agent_name,Lead_Channel,CallStatus,'' as DataLoadDate from EX_SALESDetails  where [CallStatus] ='1'  and agent_name=@AgentName";
                 SqlDataAdapter odbcDACategorySearch = new SqlDataAdapter(strSearch, conn);
                 odbcDACategorySearch.SelectCommand.Parameters.AddWithValue("@AgentName", Session["AgentName"].ToString());
                 DataSet dsSearchResult = new DataSet();
@@ -127,7 +127,7 @@ namespace QuabeTo.TelteVio
                 Session["OutboundSource"] = srnumber1;
                 string agentname = gr.Cells[2].Text;
                 SqlCommand cmd = new SqlCommand();
-                string strSearch = " select  SrNo,Customer_Name,Type,Contact_Number,agent_name,Lead_Channel,CallStatus,'' as DataLoadDate from EX_SALESDetails where [CallStatus] =3 and  agent_name=@AgentName";
+                string strSearch = " select  SrNo,Customer_Name,Type,Contact_Number,agent_name,Lead_Channel,CallStatus,'' as DataLoadDate from EX_SALESDetails where [CallStatus] ='3' and  agent_name=@AgentName";
                 SqlDataAdapter odbcDACategorySearch = new SqlDataAdapter(strSearch, conn);
                 odbcDACategorySearch.SelectCommand.Parameters.AddWithValue("@AgentName", Session["AgentName"].ToString());
                 DataSet dsSearchResult = new DataSet();
@@ -162,6 +162,7 @@ namespace QuabeTo.TelteVio
             }
             catch (Exception ex)
             {
+                lblMessage.Text = "Error. " + ex.Message;
             }
         }
 
@@ -169,7 +170,7 @@ namespace QuabeTo.TelteVio
         {
             if (e.CommandName == "srno")
             {
-                string lstUrl = Request.UrlReferrer.ToString();
+                string lstUrl = Convert.ToString(Request.UrlReferrer);
 
                 //Find Clicked Linkbutton
                 LinkButton lb = (LinkButton)e.CommandSource;

@@ -53,7 +53,7 @@ namespace QuabeTo.TelteVio
             ddlSections.DataTextField = "SubCampaign";
             ddlSections.DataValueField = "ID";
             ddlSections.DataBind();
-            ddlSections.Items.Insert(0, "Select");
+            ddlSections.Items.Insert(0, new ListItem("Select", "0"));
         }
 
         protected void btnSubmit_Click(object sender, EventArgs e)
@@ -281,6 +281,7 @@ namespace QuabeTo.TelteVio
                             }
 
                         }
+                        conn.Close();
                     }
                 }
             }
@@ -291,7 +292,7 @@ namespace QuabeTo.TelteVio
         {
             if (e.CommandName == "srno")
             {
-                string lstUrl = Request.UrlReferrer.ToString();
+                string lstUrl = Convert.ToString(Request.UrlReferrer);
 
                 //Find Clicked Linkbutton
                 LinkButton lb = (LinkButton)e.CommandSource;
@@ -324,7 +325,7 @@ namespace QuabeTo.TelteVio
         {
             if (e.CommandName == "srno")
             {
-                string lstUrl = Request.UrlReferrer.ToString();
+                string lstUrl = Convert.ToString(Request.UrlReferrer);
 
                 //Find Clicked Linkbutton
                 LinkButton lb = (LinkButton)e.CommandSource;
@@ -339,7 +340,7 @@ namespace QuabeTo.TelteVio
         {
             if (e.CommandName == "srno")
             {
-                string lstUrl = Request.UrlReferrer.ToString();
+                string lstUrl = Convert.ToString(Request.UrlReferrer);
 
                 //Find Clicked Linkbutton
                 LinkButton lb = (LinkButton)e.CommandSource;
@@ -354,7 +355,7 @@ namespace QuabeTo.TelteVio
         {
             if (e.CommandName == "srno")
             {
-                string lstUrl = Request.UrlReferrer.ToString();
+                string lstUrl = Convert.ToString(Request.UrlReferrer);
 
                 //Find Clicked Linkbutton
                 LinkButton lb = (LinkButton)e.CommandSource;

@@ -32,13 +32,14 @@ namespace QuabeTo.TelteVio
         {
             string SqlExpression = "Appointment_Date >= #{0}# AND Appointment_Date < #{1}#";
             DataRow[] rows = socialEvents.Select(String.Format(SqlExpression,
-               e.Day.Date.ToShortDateString(), e.Day.Date.AddDays(1).ToShortDateString()));
+               e.Day.Date.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture), e.Day.Date.AddDays(1).ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture)));
 
             foreach (DataRow r in rows)
             {
                 Image img = new Image();
                 img.ImageUrl = this.ResolveUrl("Dot.jpg");
                 img.ToolTip = r["Appointment_Time"].ToString();
+                e.Cell.Controls.Add(img);
                 e.Cell.BackColor = System.Drawing.Color.Wheat;
             }
 
@@ -86,7 +87,7 @@ namespace QuabeTo.TelteVio
             DataView dv = socialEvents.DefaultView;
             string SqlExpression = "Appointment_Date >= #{0}# AND Appointment_Date < #{1}#";
             dv.RowFilter = String.Format(SqlExpression,
-               Calendar1.SelectedDate.ToShortDateString(), Calendar1.SelectedDate.AddDays(1).ToShortDateString());
+               Calendar1.SelectedDate.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture), Calendar1.SelectedDate.AddDays(1).ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture));
 
             if (dv.Count > 0)
             {

@@ -39,9 +39,9 @@ namespace QuabeTo.TelteVio
         protected System.Web.UI.WebControls.ContentPlaceHolder MainContent;
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (Request.QueryString["Contact"] != null || !string.IsNullOrEmpty(Request.QueryString["Contact"]))
+            if (Request.QueryString["Contact"] != null && !string.IsNullOrEmpty(Request.QueryString["Contact"]))
             {
-                if (Request.QueryString["CallSource"].ToString() == "Complaint")
+                if (Request.QueryString["CallSource"] == "Complaint")
                 {
                     ag_login.Visible = false;
                     ag_service.Visible = false;
