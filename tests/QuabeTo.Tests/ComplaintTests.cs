@@ -68,6 +68,19 @@ namespace QuabeTo.Tests
         }
 
         [Fact]
+        public void DashboardOfTheDiallersAgentOpensTheComplaint()
+        {
+            string agent = Db.Unique("agent");
+            Complaint(agent, "Cust Dialler", "Open");
+            var browser = new Browser();
+            browser.Get("Complaint/DashBoard.aspx?AgentName=" + agent);
+            Assert.Contains("Cust Dialler", browser.Html);
+            browser.PostBack("lnkSrNo");
+            Assert.StartsWith("/Complaint/Default.aspx?sn=", browser.Redirects[0]);
+            Assert.Contains("&agent=" + agent + "&RedirectUr=http%3a%2f%2f", browser.Redirects[0]);
+        }
+
+        [Fact]
         public void AppointmentSearchByThePlateChosen()
         {
             string plate = Db.Unique("P");
@@ -78,6 +91,22 @@ namespace QuabeTo.Tests
             browser.Post("btnSubmit", ("rdlCheck", "Plate"), ("txtSearchh", plate));
             Assert.Contains("Plate Owner", browser.Html);
             Assert.DoesNotContain("Someone Else", browser.Html);
+        }
+
+        [Fact]
+        public void AppointmentRowOpensAfterTheSessionEnded()
+        {
+            string plate = Db.Unique("P"), agent = Db.User("Agent");
+            Db.Execute("insert into tbl_Appointment (Name, PhoneNumber, Plate) values ('Late Owner', '0503', $1)", plate);
+            var browser = Browser.SignedIn(agent);
+            browser.Get("Complaint/Search.aspx");
+            browser.Post("btnSubmit", ("rdlCheck", "Plate"), ("txtSearchh", plate));
+            string html = browser.Html;
+            browser.Get("Login.aspx");
+            browser.Html = html;
+            browser.Url = new System.Uri(Browser.Root, "Complaint/Search.aspx");
+            browser.PostBack("lnkSrNo");
+            Assert.Contains("&Agent=" + agent + "&RedirectUr=", browser.Redirects[0]);
         }
 
         [Fact]

@@ -54,7 +54,7 @@ namespace TelteVio.Complaint
                     cmd.CommandType = CommandType.StoredProcedure;
                     cmd.Parameters.Add("@StartDate", SqlDbType.VarChar).Value = txtrangestart.Text;
                     cmd.Parameters.Add("@EndDate", SqlDbType.VarChar).Value = txtrangeend.Text;
-                    cmd.Parameters.Add("@Agent", SqlDbType.VarChar).Value = ViewState["agent"].ToString();
+                    cmd.Parameters.Add("@Agent", SqlDbType.VarChar).Value = Convert.ToString(ViewState["agent"]);
                     cmd.Parameters.Add("@SearchVar", SqlDbType.VarChar).Value = txtSearch.Text;
                     DataSet ds = new DataSet();
                     SqlDataAdapter adapter = new SqlDataAdapter(cmd);
@@ -66,7 +66,7 @@ namespace TelteVio.Complaint
             }
             catch (Exception exp)
             {
-
+                throw;
             }
             finally
             {
@@ -89,7 +89,7 @@ namespace TelteVio.Complaint
                 }
                 OpenConection();
                 SqlDataAdapter adp = new SqlDataAdapter(str, conn);
-                adp.SelectCommand.Parameters.Add("@Agent", SqlDbType.VarChar).Value = ViewState["agent"].ToString();
+                adp.SelectCommand.Parameters.Add("@Agent", SqlDbType.VarChar).Value = Convert.ToString(ViewState["agent"]);
                 adp.SelectCommand.Parameters.Add("@StartDate", SqlDbType.VarChar).Value = txtrangestart.Text;
                 adp.SelectCommand.Parameters.Add("@EndDate", SqlDbType.VarChar).Value = txtrangeend.Text;
                 DataTable dt = new DataTable();
@@ -114,10 +114,10 @@ namespace TelteVio.Complaint
         {
             if (e.CommandName == "srno")
             {
-                string url = Request.UrlReferrer.ToString();
+                string url = Convert.ToString(Request.UrlReferrer);
                 LinkButton gvcmd = (LinkButton)e.CommandSource;
                 string SrNo = gvcmd.CommandArgument;
-                Response.Redirect("Default.aspx?sn=" + SrNo + "&agent=" + Session["AgentName"].ToString() + "&RedirectUr=" + url.Replace("Agent","a"));
+                Response.Redirect("Default.aspx?sn=" + SrNo + "&agent=" + HttpUtility.UrlEncode(Convert.ToString(ViewState["agent"])) + "&RedirectUr=" + HttpUtility.UrlEncode(url.Replace("Agent","a")));
             }
         } 
         protected void GVSearch_PageIndexChanging(object sender, GridViewPageEventArgs e)

@@ -106,6 +106,7 @@ namespace TelteVio.Complaint
                         SqlDataAdapter sda = new SqlDataAdapter(cmd);
                         DataTable dt = new DataTable();
                         sda.Fill(dt);
+                        conn.Close();
 
                         GVSearch.DataSource = dt;
                         GVSearch.DataBind();
@@ -118,10 +119,10 @@ namespace TelteVio.Complaint
         {
             if (e.CommandName == "srno")
             {
-                string UrlReferrer = Request.UrlReferrer.ToString();
+                string UrlReferrer = Convert.ToString(Request.UrlReferrer);
                 LinkButton clickedLinkButton = (LinkButton)e.CommandSource;
                 string aigng = clickedLinkButton.CommandArgument;
-                Response.Redirect("E_Appointment.aspx?sn=" + aigng + "&Agent=" + Session["AgentName"].ToString() + "&RedirectUr=" + UrlReferrer.Replace("Agent", "a"));
+                Response.Redirect("E_Appointment.aspx?sn=" + aigng + "&Agent=" + HttpUtility.UrlEncode(Convert.ToString(ViewState["AgentName"])) + "&RedirectUr=" + HttpUtility.UrlEncode(UrlReferrer.Replace("Agent", "a")));
             }
 
         }
