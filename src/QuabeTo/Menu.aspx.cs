@@ -45,7 +45,7 @@ namespace TelteVio
             }
             catch (Exception exp)
             {
-
+                Response.Write("<script language='javascript'>window.alert('" + HttpUtility.JavaScriptStringEncode("Error. " + exp.Message) + "');</script>");
             }
             finally
             {

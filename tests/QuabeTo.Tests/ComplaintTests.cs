@@ -37,7 +37,7 @@ namespace QuabeTo.Tests
             string agent = Db.User("Agent");
             Complaint(agent, "Cust January", "Open", "2024-01-10");
             Complaint(agent, "Cust March", "Closed", "2024-03-05");
-            Complaint(agent, "Cust March Two", "Closed", "2024-03-05");
+            Complaint(agent, "Cust March Two", "Closed", "2024-03-06");
             var browser = new Browser();
             browser.SignIn(agent, "pw");
             browser.Get("Complaint/DashBoard.aspx");
@@ -48,6 +48,8 @@ namespace QuabeTo.Tests
             browser.Post("btnSearch", ("txtSearch", "Two"));
             Assert.Contains("Cust March Two", browser.Html);
             Assert.DoesNotContain("Cust March<", browser.Html);
+            browser.Post("btndaterange", ("txtrangestart", "2025-03-01"), ("txtrangeend", "2025-03-31"));
+            Assert.Equal("0 0 0", Label(browser, "lblDials") + " " + Label(browser, "lblNew") + " " + Label(browser, "lblMeeting"));
         }
 
         [Fact]

@@ -96,14 +96,18 @@ namespace TelteVio.Complaint
                 adp.Fill(dt);
                 if (dt.Rows.Count > 0)
                 {
-                    lblDials.Text = dt.Rows[0]["Recieved"].ToString();
-                    lblNew.Text = dt.Rows[0]["CaseOpen"].ToString();
-                    lblMeeting.Text = dt.Rows[0]["CaseClosed"].ToString();
+                    lblDials.Text = dt.Compute("Sum(Recieved)", "").ToString();
+                    lblNew.Text = dt.Compute("Sum(CaseOpen)", "").ToString();
+                    lblMeeting.Text = dt.Compute("Sum(CaseClosed)", "").ToString();
+                }
+                else
+                {
+                    lblDials.Text = lblNew.Text = lblMeeting.Text = "0";
                 }
             }
             catch (Exception exp)
             {
-
+                Response.Write("<script language='javascript'>window.alert('" + HttpUtility.JavaScriptStringEncode("Error. " + exp.Message) + "');</script>");
             }
             finally
             {

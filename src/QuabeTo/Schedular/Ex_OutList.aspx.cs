@@ -55,6 +55,7 @@ namespace QuabeTo.Schedular
             }
             catch (Exception ex)
             {
+                Response.Write("<script language='javascript'>window.alert('" + HttpUtility.JavaScriptStringEncode("Error. " + ex.Message) + "');</script>");
             }
         }
 
