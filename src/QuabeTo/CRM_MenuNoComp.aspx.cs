@@ -58,16 +58,16 @@ namespace QuabeTo
 
         public void SearchName()
         {
-            string STRSQL10 = " Select top 1 Name from tbl_CallData where contact=@Contact and name is not NULL";
-            SqlCommand cmd10 = new SqlCommand(STRSQL10, conn);
-            cmd10.Parameters.Add("@Contact", SqlDbType.VarChar).Value = lblContact.Text;
-            SqlDataAdapter da10 = new SqlDataAdapter(cmd10);
-            DataTable dt10 = new DataTable();          
-            da10.Fill(dt10);
+            string STRSQL = " Select top 1 Name from tbl_CallData where contact=@Contact and name is not NULL";
+            SqlCommand cmd = new SqlCommand(STRSQL, conn);
+            cmd.Parameters.Add("@Contact", SqlDbType.VarChar).Value = lblContact.Text;
+            SqlDataAdapter da = new SqlDataAdapter(cmd);
+            DataTable dt = new DataTable();          
+            da.Fill(dt);
 
-            if (!(dt10.Rows.Count < 1))
+            if (!(dt.Rows.Count < 1))
             {
-                txtCustName.Text = dt10.Rows[0]["Name"].ToString();
+                txtCustName.Text = dt.Rows[0]["Name"].ToString();
             }
             else
             {

@@ -69,19 +69,19 @@ namespace TelteVio
 
                 ibtn.PostBackUrl = "yourpage.aspx?title='" + ibtn + "'";
                 strid = (ibtn.CommandArgument);
-                var strConnString = "";
+                var queryString = "";
                 string agentName;
                 if (Session["AgentName"].ToString() == "admin")
                 {
-                    strConnString = @"Select  a.ID,A.Campaign,Active,b.Image,b.URL from t_PortalAccess a inner join tbl_CRMImages b on  a.Campaign=b.Campaign where Agent=@Agent and a.ID=@ID and Type='Report'";
+                    queryString = @"Select  a.ID,A.Campaign,Active,b.Image,b.URL from t_PortalAccess a inner join tbl_CRMImages b on  a.Campaign=b.Campaign where Agent=@Agent and a.ID=@ID and Type='Report'";
                     agentName = Session["AgentName"].ToString();
                 }
                 else
                 {
-                    strConnString = @"Select  * from tbl_Campaign a inner join  tbl_CRMAccess b on a.CampID=b.Camp_ID and b.AgentName=@Agent AND campid=@ID";
+                    queryString = @"Select  * from tbl_Campaign a inner join  tbl_CRMAccess b on a.CampID=b.Camp_ID and b.AgentName=@Agent AND campid=@ID";
                     agentName = Session["AgentName"].ToString();
                 }
-                SqlCommand command = new SqlCommand(strConnString, conn);
+                SqlCommand command = new SqlCommand(queryString, conn);
                 command.Parameters.Add("@Agent", SqlDbType.VarChar).Value = agentName;
                 command.Parameters.Add("@ID", SqlDbType.VarChar).Value = strid;
                 conn.Open();

@@ -121,8 +121,8 @@ namespace TelteVio.Complaint
             {
                 string UrlReferrer = Convert.ToString(Request.UrlReferrer);
                 LinkButton clickedLinkButton = (LinkButton)e.CommandSource;
-                string aigng = clickedLinkButton.CommandArgument;
-                Response.Redirect("E_Appointment.aspx?sn=" + aigng + "&Agent=" + HttpUtility.UrlEncode(Convert.ToString(ViewState["AgentName"])) + "&RedirectUr=" + HttpUtility.UrlEncode(UrlReferrer.Replace("Agent", "a")));
+                string SrNo = clickedLinkButton.CommandArgument;
+                Response.Redirect("E_Appointment.aspx?sn=" + SrNo + "&Agent=" + HttpUtility.UrlEncode(Convert.ToString(ViewState["AgentName"])) + "&RedirectUr=" + HttpUtility.UrlEncode(UrlReferrer.Replace("Agent", "a")));
             }
 
         }

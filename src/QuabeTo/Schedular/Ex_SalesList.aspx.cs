@@ -40,7 +40,7 @@ namespace QuabeTo.TelteVio
         {
             if (e.CommandName == "srno")
             {
-                string SrNo = ((Request.UrlReferrer).ToString());
+                string url = Request.UrlReferrer.ToString();
                 var lnk = (LinkButton)e.CommandSource;
                 string id = lnk.CommandArgument;
                 Response.Write("<script>window.open('Ex_Entry.aspx?srno=" + id + "&CallSource=Ex_SalesLeads','_blank');</script>");

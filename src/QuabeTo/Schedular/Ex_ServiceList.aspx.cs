@@ -67,8 +67,8 @@ namespace QuabeTo.Schedular
             if (e.CommandName == "srno")
             {
                 
-                System.Web.UI.WebControls.LinkButton selectedRow = (System.Web.UI.WebControls.LinkButton)e.CommandSource;
-                string serialnum = selectedRow.CommandArgument;
+                System.Web.UI.WebControls.LinkButton lnk = (System.Web.UI.WebControls.LinkButton)e.CommandSource;
+                string serialnum = lnk.CommandArgument;
                 Response.Write("<script>window.open('E_Appointment.aspx?sn="+serialnum+"&CallSource=Ex_ServiceLeads','_blank');</script>");
             }
         }

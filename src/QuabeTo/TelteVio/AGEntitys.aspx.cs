@@ -393,7 +393,7 @@ namespace QuabeTo.TelteVio
                 }
                 string Query = "";
                 string ret = "";
-                int dyfff = 0;
+                int chk = 0;
                 if (conn != null && conn.State == ConnectionState.Closed)
                 {
                     conn.Open();
@@ -412,7 +412,7 @@ namespace QuabeTo.TelteVio
                     cmd1.ExecuteNonQuery();
                     conn.Close();
                 }
-                if (dyfff == 0)
+                if (chk == 0)
                 {
                     if (Entity.Value == "AG Car Service")
                     {

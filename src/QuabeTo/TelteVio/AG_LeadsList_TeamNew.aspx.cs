@@ -85,8 +85,8 @@ namespace QuabeTo.TelteVio
             {
                 string consp1 = Convert.ToString(Request.UrlReferrer);
                 LinkButton lnkbtnresult = (LinkButton)e.CommandSource;
-                string empid = lnkbtnresult.CommandArgument;
-                Response.Write("<script>window.open('" + HttpUtility.JavaScriptStringEncode("AGServices.aspx?srno=" + Uri.EscapeDataString(empid) + "&CallSource=" + Uri.EscapeDataString(txtEntity.Text)) + "','_blank');</script>");
+                string SrNo = lnkbtnresult.CommandArgument;
+                Response.Write("<script>window.open('" + HttpUtility.JavaScriptStringEncode("AGServices.aspx?srno=" + Uri.EscapeDataString(SrNo) + "&CallSource=" + Uri.EscapeDataString(txtEntity.Text)) + "','_blank');</script>");
             }
         }
         public void fillGrid()
@@ -238,8 +238,8 @@ namespace QuabeTo.TelteVio
             {
                 string consp1 = Convert.ToString(Request.UrlReferrer);
                 LinkButton lnkbtnresult = (LinkButton)e.CommandSource;
-                string empid = lnkbtnresult.CommandArgument;
-                Response.Write("<script>window.open('" + HttpUtility.JavaScriptStringEncode("AG_Dealership.aspx?srno=" + Uri.EscapeDataString(empid) + "&CallSource=" + Uri.EscapeDataString(txtEntity.Text)) + "','_blank');</script>");
+                string SrNo = lnkbtnresult.CommandArgument;
+                Response.Write("<script>window.open('" + HttpUtility.JavaScriptStringEncode("AG_Dealership.aspx?srno=" + Uri.EscapeDataString(SrNo) + "&CallSource=" + Uri.EscapeDataString(txtEntity.Text)) + "','_blank');</script>");
             }
         }
 
@@ -249,8 +249,8 @@ namespace QuabeTo.TelteVio
             {
                 string consp1 = Convert.ToString(Request.UrlReferrer);
                 LinkButton lnkbtnresult = (LinkButton)e.CommandSource;
-                string empid = lnkbtnresult.CommandArgument;
-                Response.Write("<script>window.open('" + HttpUtility.JavaScriptStringEncode("AG_VehicleTesting.aspx?srno=" + Uri.EscapeDataString(empid) + "&CallSource=" + Uri.EscapeDataString(txtEntity.Text)) + "','_blank');</script>");
+                string SrNo = lnkbtnresult.CommandArgument;
+                Response.Write("<script>window.open('" + HttpUtility.JavaScriptStringEncode("AG_VehicleTesting.aspx?srno=" + Uri.EscapeDataString(SrNo) + "&CallSource=" + Uri.EscapeDataString(txtEntity.Text)) + "','_blank');</script>");
             }
         }
 
@@ -260,8 +260,8 @@ namespace QuabeTo.TelteVio
             {
                 string consp1 = Convert.ToString(Request.UrlReferrer);
                 LinkButton lnkbtnresult = (LinkButton)e.CommandSource;
-                string empid = lnkbtnresult.CommandArgument;
-                Response.Write("<script>window.open('" + HttpUtility.JavaScriptStringEncode("AG_BuyingCars.aspx?srno=" + Uri.EscapeDataString(empid) + "&CallSource=" + Uri.EscapeDataString(txtEntity.Text) + "&Type=" + Uri.EscapeDataString(ddlSub.SelectedItem.Text)) + "','_blank');</script>");
+                string SrNo = lnkbtnresult.CommandArgument;
+                Response.Write("<script>window.open('" + HttpUtility.JavaScriptStringEncode("AG_BuyingCars.aspx?srno=" + Uri.EscapeDataString(SrNo) + "&CallSource=" + Uri.EscapeDataString(txtEntity.Text) + "&Type=" + Uri.EscapeDataString(ddlSub.SelectedItem.Text)) + "','_blank');</script>");
             }
         }
 
@@ -271,8 +271,8 @@ namespace QuabeTo.TelteVio
             {
                 string consp1 = Convert.ToString(Request.UrlReferrer);
                 LinkButton lnkbtnresult = (LinkButton)e.CommandSource;
-                string empid = lnkbtnresult.CommandArgument;
-                Response.Write("<script>window.open('" + HttpUtility.JavaScriptStringEncode("AG_AutoTrading.aspx?srno=" + Uri.EscapeDataString(empid) + "&CallSource=" + Uri.EscapeDataString(txtEntity.Text)) + "','_blank');</script>");
+                string SrNo = lnkbtnresult.CommandArgument;
+                Response.Write("<script>window.open('" + HttpUtility.JavaScriptStringEncode("AG_AutoTrading.aspx?srno=" + Uri.EscapeDataString(SrNo) + "&CallSource=" + Uri.EscapeDataString(txtEntity.Text)) + "','_blank');</script>");
             }
         }
 

@@ -47,8 +47,8 @@ namespace QuabeTo.TelteVio
         {
             objfill = new clsFill();
             DataTable dtbl = new DataTable();
-            string conn = this.conn.ConnectionString;
-            objfill.FillSubCampaign(dtbl, conn, 1);
+            string strConn = this.conn.ConnectionString;
+            objfill.FillSubCampaign(dtbl, strConn, 1);
             ddlSections.DataSource = dtbl;
             ddlSections.DataTextField = "SubCampaign";
             ddlSections.DataValueField = "ID";
@@ -306,8 +306,8 @@ namespace QuabeTo.TelteVio
         {
             objfill = new clsFill();
             DataTable dtbl = new DataTable();
-            string conn = this.conn.ConnectionString;
-            objfill.FillServices(dtbl, conn,Convert.ToInt32(ddlSections.SelectedValue));
+            string strConn = this.conn.ConnectionString;
+            objfill.FillServices(dtbl, strConn,Convert.ToInt32(ddlSections.SelectedValue));
             ddlSubCategory.DataSource = dtbl;
             ddlSubCategory.DataTextField = "Services";
             ddlSubCategory.DataValueField = "Services";
