@@ -91,7 +91,6 @@ namespace QuabeTo.TelteVio
                     }
                     ViewState["DataTable"] = dt;
                     
-                    var dtsale = ViewState["DataTable"] as DataTable;
                     GVSearch.DataSource = dt;
                     GVSearch.DataBind();
                 }

@@ -192,10 +192,6 @@ namespace QuabeTo.Schedular
                             UpdateServiceData();
                         }
                     
-                    string startDate = StartDate.Value;
-                    string endDate = EndDate.Value;
-                    string Entitys = Entity.Value;
-
                     // Register the script to close the window
                     ClientScript.RegisterStartupScript(this.GetType(), "closeWindow", "submitAndClose();", true);
                 }

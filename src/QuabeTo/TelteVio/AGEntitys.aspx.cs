@@ -434,9 +434,6 @@ namespace QuabeTo.TelteVio
                     {
                         UpdateDealershipData();
                     }
-                    string ds = StartDate.Value;
-                    string ee = EndDate.Value;
-                    string fff = Entity.Value;
                     ClientScript.RegisterStartupScript(this.GetType(), "closeWindow", "submitAndClose();", true);
                 }
             }

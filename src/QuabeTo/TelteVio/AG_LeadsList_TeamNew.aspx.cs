@@ -83,7 +83,6 @@ namespace QuabeTo.TelteVio
         {
             if (e.CommandName == "srno")
             {
-                string consp1 = Convert.ToString(Request.UrlReferrer);
                 LinkButton lnkbtnresult = (LinkButton)e.CommandSource;
                 string SrNo = lnkbtnresult.CommandArgument;
                 Response.Write("<script>window.open('" + HttpUtility.JavaScriptStringEncode("AGServices.aspx?srno=" + Uri.EscapeDataString(SrNo) + "&CallSource=" + Uri.EscapeDataString(txtEntity.Text)) + "','_blank');</script>");
@@ -164,7 +163,6 @@ namespace QuabeTo.TelteVio
                         DataTable dt = new DataTable();
                         new SqlDataAdapter(cmd).Fill(dt);
                         ViewState["DataTable"] = dt;
-                        DataTable dataTable = ViewState["DataTable"] as DataTable;
                         if (txtEntity.Text == "Vehicle Testing Centre")
                         {
                             gvVTC.DataSource = dt;
@@ -236,7 +234,6 @@ namespace QuabeTo.TelteVio
         {
             if (e.CommandName == "srno")
             {
-                string consp1 = Convert.ToString(Request.UrlReferrer);
                 LinkButton lnkbtnresult = (LinkButton)e.CommandSource;
                 string SrNo = lnkbtnresult.CommandArgument;
                 Response.Write("<script>window.open('" + HttpUtility.JavaScriptStringEncode("AG_Dealership.aspx?srno=" + Uri.EscapeDataString(SrNo) + "&CallSource=" + Uri.EscapeDataString(txtEntity.Text)) + "','_blank');</script>");
@@ -247,7 +244,6 @@ namespace QuabeTo.TelteVio
         {
             if (e.CommandName == "srno")
             {
-                string consp1 = Convert.ToString(Request.UrlReferrer);
                 LinkButton lnkbtnresult = (LinkButton)e.CommandSource;
                 string SrNo = lnkbtnresult.CommandArgument;
                 Response.Write("<script>window.open('" + HttpUtility.JavaScriptStringEncode("AG_VehicleTesting.aspx?srno=" + Uri.EscapeDataString(SrNo) + "&CallSource=" + Uri.EscapeDataString(txtEntity.Text)) + "','_blank');</script>");
@@ -258,7 +254,6 @@ namespace QuabeTo.TelteVio
         {
             if (e.CommandName == "srno")
             {
-                string consp1 = Convert.ToString(Request.UrlReferrer);
                 LinkButton lnkbtnresult = (LinkButton)e.CommandSource;
                 string SrNo = lnkbtnresult.CommandArgument;
                 Response.Write("<script>window.open('" + HttpUtility.JavaScriptStringEncode("AG_BuyingCars.aspx?srno=" + Uri.EscapeDataString(SrNo) + "&CallSource=" + Uri.EscapeDataString(txtEntity.Text) + "&Type=" + Uri.EscapeDataString(ddlSub.SelectedItem.Text)) + "','_blank');</script>");
@@ -269,7 +264,6 @@ namespace QuabeTo.TelteVio
         {
             if (e.CommandName == "srno")
             {
-                string consp1 = Convert.ToString(Request.UrlReferrer);
                 LinkButton lnkbtnresult = (LinkButton)e.CommandSource;
                 string SrNo = lnkbtnresult.CommandArgument;
                 Response.Write("<script>window.open('" + HttpUtility.JavaScriptStringEncode("AG_AutoTrading.aspx?srno=" + Uri.EscapeDataString(SrNo) + "&CallSource=" + Uri.EscapeDataString(txtEntity.Text)) + "','_blank');</script>");
