@@ -214,6 +214,9 @@ namespace QuabeTo.Tests
             Assert.Contains("MainContent_gvPivot", browser.Html);
             Assert.Contains("<th scope=\"col\">sharjah</th>", browser.Html);
             Assert.Contains("title=\"10:00\"", browser.Html);
+            var dot = new Browser();
+            dot.Get(Regex.Match(browser.Html, "<img title=\"10:00\" src=\"([^\"]+)\"").Groups[1].Value);
+            Assert.Equal((System.Net.HttpStatusCode.OK, "image/jpeg"), (dot.Status, dot.ContentType));
 
             browser.PostBack("Calendar1", ((int)(empty - new DateTime(2000, 1, 1)).TotalDays).ToString());
             Assert.DoesNotContain("MainContent_gvPivot", browser.Html);
