@@ -106,7 +106,8 @@ case "${1:-}" in
   test)
     install; stop; build; start_db fresh; start_site
     trap stop EXIT
-    QUABETO_URL=$URL QUABETO_DB="Host=127.0.0.1;Database=$DB;Username=quabeto;Password=quabeto" dotnet test tests/QuabeTo.Tests -nologo ;;
+    QUABETO_URL=$URL QUABETO_DB="Host=127.0.0.1;Database=$DB;Username=quabeto;Password=quabeto" dotnet test tests/QuabeTo.Tests -nologo ||
+      { echo "the site's log:"; tail -n 40 "$RUN/fastcgi.log"; exit 1; } ;;
   stop)
     stop ;;
   *)
