@@ -151,7 +151,7 @@ namespace QuabeTo.TelteVio
                     }
 
                     // Auto fit columns
-                    worksheet.Cells.AutoFitColumns();
+                    lock (Global.MeasureText) worksheet.Cells.AutoFitColumns();
 
                     // Clear Response before sending binary data
                     Response.Clear();

@@ -149,7 +149,7 @@ namespace QuabeTo.Schedular
                         range.Style.Border.Left.Style = ExcelBorderStyle.Thin;
                         range.Style.Border.Right.Style = ExcelBorderStyle.Thin;
                     }
-                    worksheet.Cells.AutoFitColumns();
+                    lock (Global.MeasureText) worksheet.Cells.AutoFitColumns();
                     // Set response properties
                     Response.Clear();
                     Response.Buffer = true;

@@ -307,7 +307,7 @@ namespace QuabeTo.TelteVio
                         range.Style.Border.Left.Style = OfficeOpenXml.Style.ExcelBorderStyle.Thin;
                         range.Style.Border.Right.Style = OfficeOpenXml.Style.ExcelBorderStyle.Thin;
                     }
-                    worksheet.Cells.AutoFitColumns();
+                    lock (Global.MeasureText) worksheet.Cells.AutoFitColumns();
                     Response.Clear();
                     Response.Buffer = true;
                     Response.AddHeader("content-disposition", "attachment;filename=" + txtEntity.Text + ".xlsx");
